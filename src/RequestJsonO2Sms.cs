@@ -1,8 +1,5 @@
 using SytaNor.Sms.CommonSms;
 using SytaNor.Sms.Configuration;
-using SytaNor.Sms.Database;
-using SytaNor.Sms.Enumerations;
-using SytaNor.Sms.Provider;
 using SytaNor.Sms.ReceiveSms;
 using SytaNor.Sms.SendSms;
 using SytaNor.Sms.Tools;

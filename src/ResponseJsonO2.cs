@@ -1,7 +1,4 @@
 using SytaNor.Sms.CommonSms;
-using SytaNor.Sms.Database;
-using SytaNor.Sms.Enumerations;
-using SytaNor.Sms.Provider;
 using SytaNor.Sms.ReceiveSms;
 using SytaNor.Sms.SendSms;
 using System;

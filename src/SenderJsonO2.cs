@@ -2,7 +2,6 @@ using cgm.lib;
 using SytaNor.Sms.Tools;
 using SytaNor.Sms.Tools.UI.Common;
 using SytaNor.Sms.Tools.UI.Exceptions;
-using SytaNor.Sms.ViewModels.Json;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -13,7 +12,6 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Xml.Serialization;
-using tmsErrLog;
 
 namespace SytaNor.Sms
 {

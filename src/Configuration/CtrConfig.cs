@@ -9,7 +9,6 @@ using System.Windows.Forms;
 
 using SytaNor.Sms.InformationmessageBox;
 using SytaNor.Sms.Migration;
-using SytaNor.Sms.QuestionMessageBox;
 using SytaNor.Sms.Tools.UI.Common;
 
 #endregion Using Directives

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using SytaNor.Sms.Data;
 using SytaNor.Sms.UI;
 
 namespace SytaNor.Sms.PlanSms

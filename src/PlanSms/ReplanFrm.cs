@@ -1,12 +1,8 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using SytaNor.Sms.Connection;
 using SytaNor.Sms.Tools.Collections;
-using SytaNor.Sms.Collections;
-using SytaNor.Sms.MyUtils;
 using SytaNor.Sms.UI;
-using SytaNor.Sms.Data;
 using SytaNor.Sms.Tools.UI.Common;
 
 namespace SytaNor.Sms.PlanSms

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using SytaNor.Sms.Tools.UI.Common;
-using SytaNor.Sms.Data;
 
 namespace SytaNor.Sms.PlanSms
 {

@@ -11,7 +11,6 @@ using SytaNor.Sms.GridSupport;
 using SytaNor.Sms.Persistor;
 using SytaNor.Sms.Properties;
 using SytaNor.Sms.Tools;
-using SytaNor.Sms.Tools.Converters;
 using SytaNor.Sms.Tools.Exceptions;
 using SytaNor.Sms.Tools.Helpers;
 using SytaNor.Sms.Tools.UI.Common;

@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
-using SytaNor.Sms.Davka;
-using SytaNor.Sms.DialogPomocnik;
 using SytaNor.Sms.Tools.UI.Common;
 
 namespace SytaNor.Sms.StoreSms

@@ -3,7 +3,6 @@ using System.Drawing;
 using SytaNor.Sms.Properties;
 
 using System.Runtime.InteropServices;
-using SytaNor.Sms.DialogPomocnik;
 
 namespace SytaNor.Sms.StoreSms
 {
