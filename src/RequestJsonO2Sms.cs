@@ -1,4 +1,4 @@
-using SytaNor.Sms.CommonSms;
+using static SytaNor.Sms.CommonSms;
 using SytaNor.Sms.Configuration;
 using SytaNor.Sms.ReceiveSms;
 using SytaNor.Sms.SendSms;

@@ -1,4 +1,4 @@
-using SytaNor.Sms.CommonSms;
+using static SytaNor.Sms.CommonSms;
 using SytaNor.Sms.ReceiveSms;
 using SytaNor.Sms.SendSms;
 using System;
@@ -248,6 +248,32 @@ namespace SytaNor.Sms
                 f_ok = false;
             }
             return f_ok;
+        }
+    }
+
+    internal static class ResponseJsonO2SmsList
+    {
+        /// <summary>
+        /// Maps the O2 status text of one SMS to the StatusDeliverySms codes: entered, scheduled
+        /// and sent keep waiting (-1), delivered 0, undelivered 1, rejected 2, expired 3, canceled
+        /// (or a cancelled SMS not delivered) 5, any other text 11 (unknown, asked again).
+        /// </summary>
+        public static int GetStatusByServerText(string status, bool isCanceled)
+        {
+            string text = (status ?? "").Trim().ToLower();
+            if (text == "delivered") return 0;
+            if (isCanceled || text == "canceled") return 5;
+            switch (text)
+            {
+                case "entered":
+                case "scheduled":
+                case "sent":
+                    return StoreSms.StatusDeliverySms.NotDefined;
+                case "undelivered": return 1;
+                case "rejected": return 2;
+                case "expired": return 3;
+                default: return 11;
+            }
         }
     }
 }

@@ -515,7 +515,7 @@ namespace SytaNor.Sms
             return this._persistor.DbIsConnected();
         }
 
-        internal IList<MessageSms> GetSchedulledMessages(out Int32 numberOfSms, Boolean fillList, DateTime dateFrom, DateTime dateTo, Boolean autonomMode)
+        internal List<MessageSms> GetSchedulledMessages(out Int32 numberOfSms, Boolean fillList, DateTime dateFrom, DateTime dateTo, Boolean autonomMode)
         {
             // The returned list is null unless fillList is true. numberOfSms is always set.
             List<MessageSms> messageSmsLst = null;
@@ -1437,7 +1437,7 @@ namespace SytaNor.Sms
                 throw new Exception(Localizer.Exception("XML_EMPTY_ATRIBUT", "Sms/NewSms", "IdUser"));
             }
             if (xNewSmsNodeAttribute.Value.Trim() == "0") {
-                throw new Exception(Localizer.Exception("XML_ERROR_ATRIBUT_BAD_VALUE", "Sms/NewSms", "0"));
+                throw new Exception(Localizer.Exception("XML_ERROR_ATRIBUT_BAD_VALUE", "Sms/NewSms", "IdUser", "0"));
             }
 
             if (xNewSmsNode.Attributes["Protocol"] != null) {
@@ -1446,7 +1446,7 @@ namespace SytaNor.Sms
 
             if (xNewSmsNode.Attributes["ResponseStatusServer"] != null) {
                 throw
-                    new Exception(Localizer.Exception("XML_MUST_NOT_BE_ATRIBUT", "Sms/New", "ResponseStatusServer"));
+                    new Exception(Localizer.Exception("XML_MUST_NOT_BE_ATRIBUT", "Sms/NewSms", "ResponseStatusServer"));
             }
 
             if (doc.SelectSingleNode("/Sms/PrivateFilter") != null) {

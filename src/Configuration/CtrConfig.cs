@@ -20,7 +20,7 @@ namespace SytaNor.Sms.Configuration
         #region Private Fields
 
         private bool runMigrationFlag;
-        private MigrationStatus actualMigrationStatus = null;
+        private MigrationStatus actualMigrationStatus = MigrationStatus.NONE;
 
         private IContainer components;
         private Panel pnlButtons;
@@ -85,6 +85,12 @@ namespace SytaNor.Sms.Configuration
             set { controlConfigDetail.SmsFromEbooking = value; }
         }
 
+        internal bool SmsFromEbookingEnabled
+        {
+            get { return controlConfigDetail.SmsFromEbookingEnabled; }
+            set { controlConfigDetail.SmsFromEbookingEnabled = value; }
+        }
+
         internal int MaxAutonomSms
         {
             get { return controlConfigDetail.MaxAutonomSms; }
@@ -142,7 +148,7 @@ namespace SytaNor.Sms.Configuration
         {
             // Builds the about text from the running assembly's version and the configured sender
             // number, so XmlConfiguration must be set before this is clicked.
-            InformationMessageBox.InformationMessageBox.ShowModal(this, Localizer.Message("PRODUCT_VERSION_1", Assembly.GetExecutingAssembly().GetName().Version, XmlConfiguration.PhoneNumberMo), LocalizerName.INFORMATION_ABOUT_PRODUCT);
+            InformationMessageBox.ShowModal(this, Localizer.Message("PRODUCT_VERSION_1", Assembly.GetExecutingAssembly().GetName().Version, XmlConfiguration.PhoneNumberMo), LocalizerName.INFORMATION_ABOUT_PRODUCT);
         }
 
         private void btnMigration_Click(object sender, EventArgs e)

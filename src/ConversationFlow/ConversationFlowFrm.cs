@@ -27,7 +27,7 @@ namespace SytaNor.Sms.ConversationFlow
 		{
 			get
 			{
-				if (this.UserConfiguration.Language == EnumLanguage.Czech)
+				if (this.UserConfiguration.Language == GuiEnviroment.CZ)
 				{
 					return SytaNor.Sms.Properties.Resources.SMS_FLOW;
 				}

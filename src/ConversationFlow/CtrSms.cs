@@ -64,9 +64,9 @@ namespace SytaNor.Sms.ConversationFlow
 		{
 			set
 			{
-				// Only Recieve gets the left green bubble; every other type is drawn as a sent
+				// Only Prichozi gets the left green bubble; every other type is drawn as a sent
 				// message on the right.
-				if (value == EnumSmsTypes.Recieve)
+				if (value == EnumSmsTypes.Prichozi)
 				{
 					// received - levá bublina
 					this.pnlLeftClean.Visible = false;

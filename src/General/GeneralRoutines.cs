@@ -3,7 +3,7 @@ using SytaNor.Sms.General;
 using SytaNor.Sms.Persistor;
 using SytaNor.Sms.StoreSms;
 using SytaNor.Sms.Tools;
-using SytaNor.Sms.Tools.SytaNorSQL;
+using static SytaNor.Sms.Tools.SytaNorSQL;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;

@@ -2,6 +2,9 @@ namespace SytaNor.Sms.Persistor
 {
 	using System.Diagnostics;
 
+	// OperatorEnum and IFilter below repeat, under other member names, the ones of IFilter.2.cs
+	// that this project builds; they stay out of the build, SqlFilter uses IFilter.2's.
+#if false
 	/// <summary>
 	/// Unárne a binárne operátory
 	/// </summary>
@@ -42,6 +45,7 @@ namespace SytaNor.Sms.Persistor
 		/// </summary>
 		bool OrValueIsNull { get; set; }
 	}
+#endif
 
 	/// <summary>
 	/// Konkrétní implementace IFiltru, která provádí filtrování přímo pomocí SQL

@@ -40,7 +40,7 @@ namespace SytaNor.Sms.PhraseDictionary
 
 				// Any language other than CZ gets the SK header picture. Reading this before
 				// UserConfiguration is set throws.
-				if ((LanguageEnum)UserConfiguration.Language == LanguageEnum.CZ)
+				if (UserConfiguration.Language == GuiEnviroment.CZ)
 				{
 					headerPicture = Resources.SMS_FRAZE;
 				}

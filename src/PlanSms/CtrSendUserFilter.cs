@@ -130,7 +130,7 @@ namespace SytaNor.Sms.PlanSms
         private void SetPopisFiltru()
         {
             string s = "";
-            if (naplanovaneObdobiTyp == FiltrNaplanovaneObdobi.Neomezeno)
+            if (naplanovaneObdobiTyp == FiltrNaplanovaneObdobi.Dnes)
             {
                 s = Localizer.Control("TODAY_SEND");
             }

@@ -16,6 +16,10 @@ namespace SytaNor.Sms.PlanSms
     /// <summary>
     /// Filtr - intervalKonecPlatnosti
     /// </summary>
-    IntervalKonecPlatnosti
+    IntervalKonecPlatnosti,
+    /// <summary>
+    /// Filtr - platnost začala dnes nebo dříve (fronta k odeslání)
+    /// </summary>
+    BeforeAndActual
   }
 }

@@ -35,11 +35,11 @@ namespace SytaNor.Sms.PlanSms
         {
             get
             {
-                // Only Cs_CZ gets the SMS_PLANNED picture; every other language, including new
+                // Only CZ gets the SMS_PLANNED picture; every other language, including new
                 // ones, falls back to SMS_PLANNED_SK.
                 switch ( this.UserConfiguration.Language )
                 {
-                    case SytaNorLanguage.Cs_CZ:
+                    case GuiEnviroment.CZ:
                         return SytaNor.Sms.Properties.Resources.SMS_PLANNED;
 
                     default: 

@@ -157,7 +157,7 @@ namespace SytaNor.Sms.ReceiveSms
          // 
          // receiveTimeDrararexDataGridViewTextBoxColumn
          // 
-         this.receiveTimeDrararexDataGridViewTextBoxColumn.DataPropertyName = "ReceiveTimeDrararex";
+         this.receiveTimeDrararexDataGridViewTextBoxColumn.DataPropertyName = "ReceiveTimeKonzulta";
          resources.ApplyResources(this.receiveTimeDrararexDataGridViewTextBoxColumn, "receiveTimeDrararexDataGridViewTextBoxColumn");
          this.receiveTimeDrararexDataGridViewTextBoxColumn.Name = "receiveTimeDrararexDataGridViewTextBoxColumn";
          this.receiveTimeDrararexDataGridViewTextBoxColumn.ReadOnly = true;
@@ -226,7 +226,7 @@ namespace SytaNor.Sms.ReceiveSms
          this.ctrReceivedSmsDetail.Name = "ctrReceivedSmsDetail";
          this.ctrReceivedSmsDetail.NamePac = "";
          this.ctrReceivedSmsDetail.ReceiveTimeCGM = new System.DateTime(((long)(0)));
-         this.ctrReceivedSmsDetail.ReceiveTimeDrararex = new System.DateTime(((long)(0)));
+         this.ctrReceivedSmsDetail.ReceiveTimeKonzulta = new System.DateTime(((long)(0)));
          this.ctrReceivedSmsDetail.ServerUserName = "";
          this.ctrReceivedSmsDetail.SmsText = "";
          // 

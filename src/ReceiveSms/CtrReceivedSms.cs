@@ -15,6 +15,7 @@ using SytaNor.Sms.Properties;
 using SytaNor.Sms.Tools;
 using SytaNor.Sms.Tools.Helpers;
 using SytaNor.Sms.Tools.UI.Common;
+using SytaNor.Sms.Tools.XML;
 using SytaNor.Sms.UI;
 using SytaNor.Sms.Persistor;
 using System.Runtime.InteropServices;
@@ -833,11 +834,11 @@ namespace SytaNor.Sms.ReceiveSms
                // obdobi
                if (ctrFilterSet.FilterRecPeriodVisibility)
                {
-                  sqlFilt = new SqlFilter(Tools.SytaNorSQL.EnumDosle.receivetimedrararex.ToString(), OperatorEnum.GreaterThanOrEqual, ctrFilterSet.PeriodFrom.Date);
+                  sqlFilt = new SqlFilter(Tools.SytaNorSQL.EnumDosle.receivetimekonzulta.ToString(), OperatorEnum.GreaterEqual, ctrFilterSet.PeriodFrom.Date);
                   sqlFilterOr.Add(sqlFilt);
                   // Adds one day to the end date so that messages received at any time on the last
                   // day fall inside the range.
-                  sqlFilt = new SqlFilter(Tools.SytaNorSQL.EnumDosle.receivetimedrararex.ToString(), OperatorEnum.LessThanOrEqual, ctrFilterSet.PeriodTo.Date.AddDays(1));
+                  sqlFilt = new SqlFilter(Tools.SytaNorSQL.EnumDosle.receivetimekonzulta.ToString(), OperatorEnum.Less, ctrFilterSet.PeriodTo.Date.AddDays(1));
                   sqlFilterOr.Add(sqlFilt);
                }
 
@@ -888,7 +889,7 @@ namespace SytaNor.Sms.ReceiveSms
             // and row 6 read, the loop ends with iRow = 6.
             for (int i = iRow; i >= 0; i--)
             {
-               if (((ReceivedSmsGridStub)dataGridView.Rows[iRow].DataBoundItem).Viewed != EnumVieved.Not)
+               if (((ReceivedSmsGridStub)dataGridView.Rows[iRow].DataBoundItem).Viewed != EnumVieved.No)
                {
                   break;
                }
@@ -1039,7 +1040,7 @@ namespace SytaNor.Sms.ReceiveSms
             if (sender == null || currentRow == null)
             {
                ctrReceivedSmsDetail.IsMobileTermHighlighted = false;
-               ctrReceivedSmsDetail.ReceiveTimeDrararex = DateTime.MinValue;
+               ctrReceivedSmsDetail.ReceiveTimeKonzulta = DateTime.MinValue;
                ctrReceivedSmsDetail.ReceiveTimeCGM = DateTime.MinValue;
                ctrReceivedSmsDetail.MobileOriginate = "";
                ctrReceivedSmsDetail.NamePac = "";
@@ -1049,14 +1050,14 @@ namespace SytaNor.Sms.ReceiveSms
             else
             {
                ctrReceivedSmsDetail.IsMobileTermHighlighted = false;
-               ctrReceivedSmsDetail.ReceiveTimeDrararex = currentRow.ReceiveTimeDrararex;
+               ctrReceivedSmsDetail.ReceiveTimeKonzulta = currentRow.ReceiveTimeKonzulta;
                ctrReceivedSmsDetail.ReceiveTimeCGM = currentRow.ReceiveTimeCGM;
                ctrReceivedSmsDetail.MobileOriginate = currentRow.MobileOriginate;
                ctrReceivedSmsDetail.NamePac = currentRow.NamePac;
                ctrReceivedSmsDetail.SmsText = currentRow.Text;
                ctrReceivedSmsDetail.ServerUserName = currentRow.ServerUserName;
                // ulozit do dosle prectene
-               if (currentRow.Viewed == EnumVieved.Not)
+               if (currentRow.Viewed == EnumVieved.No)
                {
                   if (sytaNorMain.GetPersistorIsReady())
                      sytaNorMain.GetPersistor().SaveViewedToDosle(currentRow.SmsId);

@@ -233,10 +233,10 @@ namespace SytaNor.Sms.SendSms
                     List<SytaNor.Sms.Persistor.IFilter> filters = new List<SytaNor.Sms.Persistor.IFilter>();
 
                     // The queue shows only messages whose validity range includes today. A message
-                    // qualifies if it starts no later than tomorrow at midnight and ends no
-                    // earlier than today at midnight.
-                    filters.Add(new SytaNor.Sms.Persistor.SqlFilter(SytaNor.Sms.Tools.SytaNorSQL.EnumFronta.validfrom.ToString(), SytaNor.Sms.Persistor.OperatorEnum.LessThanOrEqual, DateTime.Now.Date.AddDays(1), true));
-                    filters.Add(new SytaNor.Sms.Persistor.SqlFilter(SytaNor.Sms.Tools.SytaNorSQL.EnumFronta.validto.ToString(), SytaNor.Sms.Persistor.OperatorEnum.GreaterThanOrEqual, DateTime.Now.Date, true));
+                    // qualifies if it starts before tomorrow at midnight and ends no earlier than
+                    // today at midnight; later ones are on the plan screen.
+                    filters.Add(new SytaNor.Sms.Persistor.SqlFilter(SytaNor.Sms.Tools.SytaNorSQL.EnumFronta.validfrom.ToString(), SytaNor.Sms.Persistor.OperatorEnum.Less, DateTime.Now.Date.AddDays(1), true));
+                    filters.Add(new SytaNor.Sms.Persistor.SqlFilter(SytaNor.Sms.Tools.SytaNorSQL.EnumFronta.validto.ToString(), SytaNor.Sms.Persistor.OperatorEnum.GreaterEqual, DateTime.Now.Date, true));
 
                     List<MessageSms> dataInGrid = SytaNorMainObj.GetPersistor().LoadDataFromFronta(SytaNorMainObj.ConfigurationUser.Configuration.Login, SytaNorMainObj.ConfigurationProduct.IdProduct.Trim().ToUpper(), SytaNorMainObj.ConfigurationProduct.IdDatabase, SytaNorMainObj.ConfigurationProduct.IdAmbulance.Trim().ToUpper(),
                         filters.ToArray(), SytaNorMainObj.ConfigurationUser.Configuration.Footer ?? string.Empty, SytaNorMainObj.ConfigurationUser.Configuration.DiacriticsSupported);

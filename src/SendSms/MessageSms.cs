@@ -48,7 +48,7 @@ namespace SytaNor.Sms.SendSms {
 
         //specifické pro PlanSms
         private DateTime sendPlan = DateTime.MinValue;        //plánované odeslání, pokud hodnota existuje a je asi menší než za DeltaSendPlanDatetime, tak se SMS odešle, jinak se musí vrátit do aktuální fronty
-        private SmsTypeEnum smsType = SmsTypeEnum.SendSms;
+        private SmsTypeEnum smsType = SmsTypeEnum.Common;
 
         private int sendArrayIndex;
         private int sendGroupIndex;
@@ -1008,6 +1008,9 @@ namespace SytaNor.Sms.SendSms {
                         ok = false;
                     }
                     break;
+                case FiltrNaplanovaneObdobi.BeforeAndActual:
+                    ok = this.validFrom.Date <= DateTime.Now.Date;
+                    break;
                 // An unhandled filter value throws, so every new FiltrNaplanovaneObdobi member
                 // needs its own case here.
                 default:
@@ -1015,6 +1018,14 @@ namespace SytaNor.Sms.SendSms {
             }//switch
             return ok;
         }//internal bool IsValidFromValidTo(...
+
+        /// <summary>
+        /// Filter without bounds; BeforeAndActual is true when the validity has begun by today, so
+        /// the message stays in the send queue, later ones belong to the plan screen.
+        /// </summary>
+        internal bool IsValidFromValidTo(FiltrNaplanovaneObdobi filtrObdobi) {
+            return this.IsValidFromValidTo(filtrObdobi, null, null, null, null);
+        }
         #endregion
 
         #region metoda SestavNaplanovaneOdeslaniString

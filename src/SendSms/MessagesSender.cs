@@ -110,7 +110,7 @@ namespace SytaNor.Sms.SendSms
                                 }
                                 else
                                 {
-                                    UI.Common.FormBase.ShowError(null, Localizer.Exception("LIST_MESSEGES_NOT_SEND"));
+                                    Tools.UI.Common.FormBase.ShowError(null, Localizer.Exception("LIST_MESSEGES_NOT_SEND"));
                                     TraceHelper.WriteLine(null, "x", "MessageSender", Localizer.Exception("LIST_MESSEGES_NOT_SEND"));
                                     // A failed batch stops sending. Later batches are never sent,
                                     // and only messages already marked Ok are archived.
@@ -126,7 +126,7 @@ namespace SytaNor.Sms.SendSms
                     int errorCount = 0;
                     foreach (MessageSms sms in smsToSend)
                     {
-                        if (sms.ResponseStatusServer == CommonSms.StatusServerEnum.Ok)
+                        if (sms.ResponseStatusServer == CommonSms.StatusServerEnum.OK)
                         {
                             toDelete.Add(sms);
                         }
@@ -241,7 +241,7 @@ namespace SytaNor.Sms.SendSms
                     int errorCount = 0;
                     foreach (MessageSms sms in smsToSend)
                     {
-                        if (sms.ResponseStatusServer == CommonSms.StatusServerEnum.Ok)
+                        if (sms.ResponseStatusServer == CommonSms.StatusServerEnum.OK)
                         {
                             toDelete.Add(sms);
                         }

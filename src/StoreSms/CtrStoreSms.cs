@@ -10,6 +10,7 @@ using SytaNor.Sms.ConversationFlow;
 using SytaNor.Sms.GridSupport;
 using SytaNor.Sms.Persistor;
 using SytaNor.Sms.Properties;
+using SytaNor.Sms.SendSms;
 using SytaNor.Sms.Tools;
 using SytaNor.Sms.Tools.Exceptions;
 using SytaNor.Sms.Tools.Helpers;
@@ -328,8 +329,8 @@ namespace SytaNor.Sms.StoreSms
                         // bound is the start of the day after PeriodTo, and it is exclusive: a
                         // PeriodTo on Monday at 15:30 gives "< Tuesday 00:00", so all of Monday is
                         // included.
-                        filterCollection.Add(new SqlFilter(EnumArchiv.datetime.ToString(), OperatorEnum.GraterThanOrEqual, ctrFilterSet.PeriodFrom.Date));
-                        filterCollection.Add(new SqlFilter(EnumArchiv.datetime.ToString(), OperatorEnum.LessThan, ctrFilterSet.PeriodTo.AddDays(1).Date));
+                        filterCollection.Add(new SqlFilter(EnumArchiv.datetime.ToString(), OperatorEnum.GreaterEqual, ctrFilterSet.PeriodFrom.Date));
+                        filterCollection.Add(new SqlFilter(EnumArchiv.datetime.ToString(), OperatorEnum.Less, ctrFilterSet.PeriodTo.AddDays(1).Date));
                     }
 
                     if (ctrFilterSet.MobileTermChecked)

@@ -170,13 +170,12 @@ namespace SytaNor.Sms.Tools {
 
         /// <summary>
         /// Pages with SQL LIMIT. The first query is "limit 512", so it covers rows 0 to 511. After
-        /// that offset goes -1 then 511, 1023, and so on, which gives "limit 511,512" as the second
-        /// page.
+        /// that offset goes 512, 1024, and so on, which gives "limit 512,512" as the second page.
         /// </summary>
         internal IEnumerable<object[]> SelectLimit(string table, string select, string[] sqlParams, object[] paramValues) {
             if (db != null) {
                 string limit = "";
-                int offset = -1;
+                int offset = 0;
                 limit = select + " limit " + bulkSize.ToString();
                 object[,] bulk = (object[,])db.Query(dbFileName, limit, sqlParams, paramValues);
                 if (bulk.GetLength(0) > 0) {

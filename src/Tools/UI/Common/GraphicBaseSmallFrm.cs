@@ -4,7 +4,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Drawing.Text;
 using System.Windows.Forms;
-using Cts.Ne.Client.User.UI;
 using SytaNor.Sms.UI;
 
 namespace SytaNor.Sms.Tools.UI.Common
@@ -45,6 +44,25 @@ namespace SytaNor.Sms.Tools.UI.Common
 		public virtual string Footer
 		{
 			get { return LocalizerName.FOOTER_TEXT; }
+		}
+
+		/// <summary>
+		/// Heights of the header and footer strips and the close image; the large sibling
+		/// GraphicBaseFrm overrides them.
+		/// </summary>
+		protected virtual int HeaderHeight
+		{
+			get { return HEADER_HEIGHT; }
+		}
+
+		protected virtual int FooterHeight
+		{
+			get { return FOOTER_HEIGHT; }
+		}
+
+		protected virtual Bitmap CloseBitmap
+		{
+			get { return Properties.Resources.close3_small; }
 		}
 
 		// Remove maximize box
@@ -240,8 +258,8 @@ namespace SytaNor.Sms.Tools.UI.Common
 			bounds.Width -= LEFT_SPACE;
 			bounds.Width -= RIGHT_SPACE;
 			// Header
-			bounds.Y += HEADER_HEIGHT;
-			bounds.Height -= HEADER_HEIGHT;
+			bounds.Y += HeaderHeight;
+			bounds.Height -= HeaderHeight;
 
 			// Top
 			bounds.Y += TOP_SPACE;
@@ -250,7 +268,7 @@ namespace SytaNor.Sms.Tools.UI.Common
 			// Bottom
 			bounds.Height -= BOTTOM_SPACE;
 			// Footer
-			bounds.Height -= FOOTER_HEIGHT;
+			bounds.Height -= FooterHeight;
 			return bounds;
 		}
 
@@ -262,7 +280,7 @@ namespace SytaNor.Sms.Tools.UI.Common
 			{
 				// Bounds and the point are both in screen coordinates here. The top strip (border
 				// plus header) is reported as caption, so the window can be dragged by it.
-				if (point.Y < Bounds.Y + HEADER_HEIGHT + BORDER_SIZE)
+				if (point.Y < Bounds.Y + HeaderHeight + BORDER_SIZE)
 				{
 					hitTest = FormHitTest.HTCAPTION;
 				}
@@ -416,7 +434,7 @@ namespace SytaNor.Sms.Tools.UI.Common
 				// a 100x20 bitmap gives a scale of 5 and a width of 100; the +0.5 rounds instead
 				// of truncating.
 				float fHeaderScale = (float)bmpHeader.Width / (float)bmpHeader.Height;
-				Size headerSize = new System.Drawing.Size((int)(HEADER_HEIGHT * fHeaderScale + 0.5f), HEADER_HEIGHT);
+				Size headerSize = new System.Drawing.Size((int)(HeaderHeight * fHeaderScale + 0.5f), HeaderHeight);
 
 				rcHeader = new Rectangle(rcBounds.Location, headerSize);
 				if (rcHeader.IntersectsWith(e.ClipRectangle))
@@ -426,10 +444,10 @@ namespace SytaNor.Sms.Tools.UI.Common
 			}
 
 			// Header Right
-			using (Bitmap bmpHeaderRight = Properties.Resources.close3_small)
+			using (Bitmap bmpHeaderRight = CloseBitmap)
 			{
 				float fHeaderRightScale = (float)bmpHeaderRight.Width / (float)bmpHeaderRight.Height;
-				Size headerRightSize = new System.Drawing.Size((int)(HEADER_HEIGHT * fHeaderRightScale + 0.5f), HEADER_HEIGHT);
+				Size headerRightSize = new System.Drawing.Size((int)(HeaderHeight * fHeaderRightScale + 0.5f), HeaderHeight);
 
 				rcHeaderClose = new Rectangle(rcBounds.Location, headerRightSize);
 				// Right-aligns the close image against the inner edge of the border.
@@ -472,7 +490,7 @@ namespace SytaNor.Sms.Tools.UI.Common
 
 			// Footer
 			Rectangle rcFooter = rcBounds;
-			rcFooter.Height = FOOTER_HEIGHT;
+			rcFooter.Height = FooterHeight;
 			rcFooter.Y = rcBounds.Bottom - rcFooter.Height;
 			if (rcFooter.IntersectsWith(e.ClipRectangle))
 			{
