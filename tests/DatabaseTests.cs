@@ -115,7 +115,10 @@ namespace SytaNor.Sms.Tests
             Phrase first = this.persistor.LoadDataFromPhrases(P, Db, A).First();
             this.persistor.DeleteFromPhrases(first.PhraseId);
 
-            Assert.Equal(599, this.persistor.LoadDataFromPhrases(P, Db, A).Select(p => p.PhraseId).Distinct().Count());
+            // Over two pages of 512 rows each row comes exactly once.
+            var phrases = this.persistor.LoadDataFromPhrases(P, Db, A);
+            Assert.Equal(599, phrases.Count);
+            Assert.Equal(599, phrases.Select(p => p.PhraseId).Distinct().Count());
             Assert.Equal(599, this.sql.ReadTable(SytaNorSQL.EnumTable.phrases.ToString(), new[] { SytaNorSQL.EnumPhrase.phraseid.ToString() }, new object[1]).Select(r => r[0]).Distinct().Count());
             Assert.Empty(this.persistor.LoadDataFromPhrases("PCDENT", Db, A));
         }

@@ -21,7 +21,8 @@ namespace SytaNor.Sms.Tests
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            string folder = Path.GetDirectoryName(typeof(GatewayFixture).Assembly.Location);
+            // CodeBase, not Location: the test runner runs a shadow copy of this assembly.
+            string folder = Path.GetDirectoryName(new Uri(typeof(GatewayFixture).Assembly.CodeBase).LocalPath);
             this.process = Process.Start(new ProcessStartInfo("mono", "SmsGatewayStub.exe " + port + " accounts.txt 1")
             {
                 WorkingDirectory = folder,

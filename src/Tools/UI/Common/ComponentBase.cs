@@ -8,8 +8,27 @@ namespace SytaNor.Sms.Tools.UI.Common
     /// A BindingList that a designer can host and that a grid can sort by column. Sorting reorders
     /// Items directly and raises one Reset event.
     /// </summary>
-    public class ComponentBase<T> : BindingList<T>, IComponent
+    public class ComponentBase<T> : BindingList<T>, IComponent, ITypedList
     {
+
+        #region ITypedList support
+
+        /// <summary>
+        /// A grid binds its columns to the properties of T, whatever type the items have. Under
+        /// Mono a grid bound while the list was empty would otherwise read each column by the
+        /// position of its property in T from the items' own type, i.e. from another property.
+        /// </summary>
+        public PropertyDescriptorCollection GetItemProperties(PropertyDescriptor[] listAccessors)
+        {
+            return TypeDescriptor.GetProperties(typeof(T));
+        }
+
+        public string GetListName(PropertyDescriptor[] listAccessors)
+        {
+            return typeof(T).Name;
+        }
+
+        #endregion
 
         #region BindingList sorting support
 

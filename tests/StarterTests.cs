@@ -1,0 +1,196 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using SytaNor.Sms.Configuration;
+using SytaNor.Sms.Persistor;
+using SytaNor.Sms.Tools;
+using Xunit;
+
+namespace SytaNor.Sms.Tests
+{
+    /// <summary>
+    /// The jobs of Starter as a host calls them, against the gateway stand-in, on a database in a temporary folder.
+    /// </summary>
+    public class StarterTests : IClassFixture<GatewayFixture>, IDisposable
+    {
+        private static readonly Guid Db = Guid.NewGuid();
+        private readonly GatewayFixture gateway;
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "sytanor-" + Guid.NewGuid().ToString("N"));
+
+        public StarterTests(GatewayFixture gateway)
+        {
+            this.gateway = gateway;
+            Directory.CreateDirectory(this.folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(this.folder, true);
+        }
+
+        private Starter Start(int maxAutonomSms = 0)
+        {
+            var starter = new Starter();
+            starter.ProductName = "AMICUS|ADMIN|" + Db + "|12";
+            starter.ConfigXML = "<configuration><Login>demo</Login><Password>demo-heslo</Password><Url>" + this.gateway.Url + "</Url><Provider>O2</Provider></configuration>";
+            starter.OpenDB(this.folder);
+            starter.Login("3");
+            // A host that takes over the receiver's errors gets Starter's errors thrown instead of shown.
+            starter.ReceiveSmsShowErrorRequested += (s, e) => { };
+            if (maxAutonomSms > 0)
+            {
+                var sql = new SytaNorSQL();
+                sql.Open(this.folder, "sytanor.db3", null);
+                new DefaultPersistor(sql).SaveToConfigSms(new ConfigurationUser { MaxAutonomSms = maxAutonomSms });
+                sql.Close();
+            }
+            return starter;
+        }
+
+        private static Stream Xml(string text)
+        {
+            return new MemoryStream(Encoding.UTF8.GetBytes(text));
+        }
+
+        private static string SendInput(bool autonom, params Guid[] ids)
+        {
+            string items = string.Concat(ids.Select(id => "<DataItem SmsId='" + id + "' IdUser='3' NameUser='Lékař' IdPac='7' InsurancePac='111' ForenamePac='Jan' SurnamePac='Novák' MobileTerm='601123456' Text='Zítra v 8:00 ordinace.'/>"));
+            return "<Sms AutonomMode='" + autonom + "'><DataArray>" + items + "</DataArray><NewSms IdUser='3' NameUser='Lékař'/></Sms>";
+        }
+
+        private static XmlDocument Load(Stream stream)
+        {
+            var doc = new XmlDocument();
+            stream.Seek(0, SeekOrigin.Begin);
+            doc.Load(stream);
+            return doc;
+        }
+
+        /// <summary>Runs a job that opens the main window, doing the given action on it once it is shown, then closing it.</summary>
+        private static void WithMainWindow(Action<MainFrm.MainFrm> action, Action job)
+        {
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().DeclaringType == typeof(MessageBox)).ToList())
+                    {
+                        box.DialogResult = DialogResult.Yes;
+                    }
+                    MainFrm.MainFrm main = Application.OpenForms.OfType<MainFrm.MainFrm>().FirstOrDefault();
+                    if (main != null && main.Visible && timer.Tag == null)
+                    {
+                        timer.Tag = main;
+                        action(main);
+                        main.Close();
+                    }
+                };
+                timer.Start();
+                job();
+            }
+        }
+
+        private static void Click(Control control, string handler)
+        {
+            control.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { control, EventArgs.Empty });
+        }
+
+        private void WaitForDelivery(Starter starter)
+        {
+            Thread.Sleep(1500);
+            starter.RefreshSmsDeliveryStatus("7", "");
+        }
+
+        [Fact]
+        public void ConfigurationAndProductNameAreKept()
+        {
+            using (Starter starter = this.Start())
+            {
+                Assert.Equal("AMICUS|ADMIN|" + Db + "|12", starter.ProductName, true);
+                Assert.Contains("<Url>" + this.gateway.Url + "</Url>", starter.ConfigXML);
+                starter.ConfigXML = "nic";
+                Assert.DoesNotContain("demo", starter.ConfigXML);
+            }
+        }
+
+        [Fact]
+        public void SessionOpensLogsInAndCloses()
+        {
+            using (Starter starter = this.Start())
+            {
+                starter.Initialize(Xml("<Init><AisDbid>" + Db + "</AisDbid><aisDb><aisType>AMICUS</aisType></aisDb></Init>"));
+                Assert.True(File.Exists(Path.Combine(this.folder, "sytanor.db3")));
+                Assert.ThrowsAny<Exception>(() => starter.Login("lékař"));
+                starter.CloseDB();
+                Assert.Equal("UNKNOWN", starter.GetSmsStatus(Guid.NewGuid().ToString()).Split('|')[0]);
+            }
+        }
+
+        [Fact]
+        public void AutonomousSendArchivesAndReportsDelivery()
+        {
+            this.gateway.TopUp("demo", 10);
+            Guid id = Guid.NewGuid();
+            using (Starter starter = this.Start(5))
+            {
+                var result = new MemoryStream();
+                starter.SendSMS(0, Xml(SendInput(true, id)), result);
+                Assert.NotNull(Load(result).SelectSingleNode("/Sms/DataArray/DataItem[@SmsId='" + id + "']"));
+
+                this.WaitForDelivery(starter);
+                Assert.Equal("OK", starter.GetSmsStatus(id.ToString()).Split('|')[0]);
+
+                var statuses = new MemoryStream();
+                starter.GetSmsDeliveryStatuses(id + "," + id + ",neplatné", statuses);
+                Assert.Single(Load(statuses).SelectNodes("/Sms/DataArray/DataItem[@Id='" + id + "']"));
+            }
+        }
+
+        [Fact]
+        public void DialogSendSendsTheQueueAndDeletedSmsStaysArchived()
+        {
+            this.gateway.TopUp("demo", 10);
+            Guid sent = Guid.NewGuid();
+            using (Starter starter = this.Start())
+            {
+                var result = new MemoryStream();
+                WithMainWindow(main => Click(main.CtrSendSms, "btnOdesli_Click"), () => starter.SendSMS(0, Xml(SendInput(false, sent)), result));
+                Assert.NotNull(Load(result).SelectSingleNode("/Sms/DataArray/DataItem[@SmsId='" + sent + "']"));
+
+                // The archive opened by ViewSMS deletes the selected SMS.
+                WithMainWindow(main => Click(main.CtrStoreSms, "btnVymaz_Click"), () => starter.ViewSMS(0, Xml("<Sms><View SmsId='" + sent + "'/></Sms>")));
+                Assert.Equal("DELETED", starter.GetSmsStatus(sent.ToString()).Split('|')[0]);
+            }
+        }
+
+        [Fact]
+        public void CreditComesFromTheGateway()
+        {
+            this.gateway.TopUp("demo", 25);
+            using (Starter starter = this.Start())
+            {
+                var result = new MemoryStream();
+                starter.GetKreditInfo(0, result);
+                Assert.NotEqual("", Load(result).SelectSingleNode("/KreditInfo/SmsCount").InnerText);
+            }
+        }
+
+        [Fact]
+        public void UserPreferencesAreDeleted()
+        {
+            using (Starter starter = this.Start())
+            {
+                var preferences = UI.UIHelper.GetUserPreferencesPersistor();
+                preferences["StarterTests", "hodnota"] = "1";
+                preferences.Save();
+                starter.DeleteUserPreferences();
+                Assert.Null(UI.UIHelper.GetUserPreferencesPersistor()["StarterTests", "hodnota"]);
+            }
+        }
+    }
+}
