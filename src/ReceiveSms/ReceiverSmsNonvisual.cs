@@ -265,17 +265,8 @@ namespace SytaNor.Sms.ReceiveSms
         {
             var product = this.sytaNorMain.ConfigurationProduct;
             sms.FillKeys(login.Trim(), product.IdProduct.Trim().ToUpper(), product.IdDatabase, product.IdAmbulance.Trim().ToUpper());
-            // The patient and the reply evaluation read the archive of the SytaNor database directly.
-            bool sytaNorDb = this.sytaNorMain.SytaNorSQL.DbIsConnected;
-            if (sytaNorDb)
-            {
-                sms.RefillByHistory(this.sytaNorMain.SytaNorSQL);
-            }
+            // The persistor fills the patient from the history and evaluates the reply around the save.
             this.sytaNorMain.GetPersistor().SaveToDosle(sms);
-            if (sytaNorDb)
-            {
-                sms.MatchAndEvaluateResponse(this.sytaNorMain.SytaNorSQL);
-            }
         }
 
         private void NotifyGrid(Guid lastReceivedSms)
