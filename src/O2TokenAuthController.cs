@@ -134,6 +134,24 @@ namespace SytaNor.Sms
         /// Posts the credentials as JSON to url + "/cgm/login" and wraps the JSON reply in a
         /// BearerToken.
         /// </summary>
+        /// <summary>
+        /// Under Mono the request completes through the caller's synchronization context, which a
+        /// UI thread waiting for the response would block, so it is started without one.
+        /// </summary>
+        internal static IAsyncResult BeginGetResponse(WebRequest request)
+        {
+            SynchronizationContext callerContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return request.BeginGetResponse(null, null);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(callerContext);
+            }
+        }
+
         private BearerToken GetServerToken(string serverUserName, string serverUserPassword, bool showUI = true)
         {
             BearerToken ret = null;
@@ -161,7 +179,7 @@ namespace SytaNor.Sms
 
                 // https://stackoverflow.com/questions/39045905/webrequest-timeout-not-working
                 CancellationTokenSource cts = new CancellationTokenSource();
-                IAsyncResult asyncResult = wrq.BeginGetResponse(null, null);
+                IAsyncResult asyncResult = BeginGetResponse(wrq);
                 WaitHandle.WaitAny(new WaitHandle[] { cts.Token.WaitHandle, asyncResult.AsyncWaitHandle }, 5 * 1000);
                 cts.Token.ThrowIfCancellationRequested();
 

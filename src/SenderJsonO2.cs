@@ -104,7 +104,7 @@ namespace SytaNor.Sms
         request.ContentLength = data.Length;
 
         var cancelToken = new CancellationTokenSource();
-        var asyncResult = request.BeginGetResponse(null, null);
+        var asyncResult = O2TokenAuthController.BeginGetResponse(request);
         // The cancellation source is never cancelled here, so this wait only ends when the
         // response arrives; the request runs asynchronously but the calling thread still blocks
         // until then.
@@ -867,7 +867,7 @@ namespace SytaNor.Sms
         request.ContentLength = data.Length;
 
         var cancelToken = new CancellationTokenSource();
-        var asyncResult = request.BeginGetResponse(null, null);
+        var asyncResult = O2TokenAuthController.BeginGetResponse(request);
         WaitHandle.WaitAny(new[] { cancelToken.Token.WaitHandle, asyncResult.AsyncWaitHandle });
         cancelToken.Token.ThrowIfCancellationRequested();
 

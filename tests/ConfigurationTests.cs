@@ -127,7 +127,9 @@ namespace SytaNor.Sms.Tests
                     }
                     else if (top != null && pending.Count > 0 && pending.Peek().Key == top.GetType())
                     {
-                        pending.Dequeue().Value(top);
+                        // Run outside the tick, so the timer goes on ticking in a dialog the step opens.
+                        Action<Form> step = pending.Dequeue().Value;
+                        top.BeginInvoke(new Action(() => step(top)));
                     }
                 };
                 timer.Start();

@@ -100,6 +100,18 @@ namespace SytaNor.Sms.Tests
             control.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { control, EventArgs.Empty });
         }
 
+        /// <summary>The send screen reads the credit in the background; O2 sends wait for it.</summary>
+        private static void WaitForCredit(Control sendScreen)
+        {
+            var credit = (SendSms.CtrKredit)sendScreen.GetType().GetField("ctrKredit", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(sendScreen);
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (credit.SmsKredit < 0 && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
         private void WaitForDelivery(Starter starter)
         {
             Thread.Sleep(1500);
@@ -159,7 +171,7 @@ namespace SytaNor.Sms.Tests
             using (Starter starter = this.Start())
             {
                 var result = new MemoryStream();
-                WithMainWindow(main => Click(main.CtrSendSms, "btnOdesli_Click"), () => starter.SendSMS(0, Xml(SendInput(false, sent)), result));
+                WithMainWindow(main => { WaitForCredit(main.CtrSendSms); Click(main.CtrSendSms, "btnOdesli_Click"); }, () => starter.SendSMS(0, Xml(SendInput(false, sent)), result));
                 Assert.NotNull(Load(result).SelectSingleNode("/Sms/DataArray/DataItem[@SmsId='" + sent + "']"));
 
                 // The archive opened by ViewSMS deletes the selected SMS.
