@@ -33,7 +33,7 @@ namespace SytaNor.Sms.Tests
             Directory.Delete(this.folder, true);
         }
 
-        private Starter Start(int maxAutonomSms = 0)
+        private Starter Start()
         {
             var starter = new Starter();
             starter.ProductName = "AMICUS|ADMIN|" + Db + "|12";
@@ -42,13 +42,6 @@ namespace SytaNor.Sms.Tests
             starter.Login("3");
             // A host that takes over the receiver's errors gets Starter's errors thrown instead of shown.
             starter.ReceiveSmsShowErrorRequested += (s, e) => { };
-            if (maxAutonomSms > 0)
-            {
-                var sql = new SytaNorSQL();
-                sql.Open(this.folder, "sytanor.db3", null);
-                new DefaultPersistor(sql).SaveToConfigSms(new ConfigurationUser { MaxAutonomSms = maxAutonomSms });
-                sql.Close();
-            }
             return starter;
         }
 
@@ -71,8 +64,11 @@ namespace SytaNor.Sms.Tests
             return doc;
         }
 
-        /// <summary>Runs a job that opens the main window, doing the given action on it once it is shown, then closing it.</summary>
-        private static void WithMainWindow(Action<MainFrm.MainFrm> action, Action job)
+        /// <summary>
+        /// Runs a job that opens a form of the type, doing the action on it once it is shown (outside the timer's
+        /// tick, so that message boxes the action opens are answered Yes), then closing it.
+        /// </summary>
+        private static void WithForm<T>(Action<T> action, Action job) where T : Form
         {
             using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
             {
@@ -82,12 +78,11 @@ namespace SytaNor.Sms.Tests
                     {
                         box.DialogResult = DialogResult.Yes;
                     }
-                    MainFrm.MainFrm main = Application.OpenForms.OfType<MainFrm.MainFrm>().FirstOrDefault();
-                    if (main != null && main.Visible && timer.Tag == null)
+                    T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+                    if (form != null && form.Visible && timer.Tag == null)
                     {
-                        timer.Tag = main;
-                        action(main);
-                        main.Close();
+                        timer.Tag = form;
+                        form.BeginInvoke(new Action(() => { action(form); form.Close(); }));
                     }
                 };
                 timer.Start();
@@ -148,8 +143,10 @@ namespace SytaNor.Sms.Tests
         {
             this.gateway.TopUp("demo", 10);
             Guid id = Guid.NewGuid();
-            using (Starter starter = this.Start(5))
+            using (Starter starter = this.Start())
             {
+                // The settings dialog allows autonomous sending of up to 5 SMS.
+                WithForm<ConfigFrm>(f => { ((NumericUpDown)f.Controls.Find("numMaxAutonomSms", true)[0]).Value = 5; f.DialogResult = DialogResult.OK; }, () => starter.ShowConfigDialog(0));
                 var result = new MemoryStream();
                 starter.SendSMS(0, Xml(SendInput(true, id)), result);
                 Assert.NotNull(Load(result).SelectSingleNode("/Sms/DataArray/DataItem[@SmsId='" + id + "']"));
@@ -171,11 +168,11 @@ namespace SytaNor.Sms.Tests
             using (Starter starter = this.Start())
             {
                 var result = new MemoryStream();
-                WithMainWindow(main => { WaitForCredit(main.CtrSendSms); Click(main.CtrSendSms, "btnOdesli_Click"); }, () => starter.SendSMS(0, Xml(SendInput(false, sent)), result));
+                WithForm<MainFrm.MainFrm>(main => { WaitForCredit(main.CtrSendSms); Click(main.CtrSendSms, "btnOdesli_Click"); }, () => starter.SendSMS(0, Xml(SendInput(false, sent)), result));
                 Assert.NotNull(Load(result).SelectSingleNode("/Sms/DataArray/DataItem[@SmsId='" + sent + "']"));
 
                 // The archive opened by ViewSMS deletes the selected SMS.
-                WithMainWindow(main => Click(main.CtrStoreSms, "btnVymaz_Click"), () => starter.ViewSMS(0, Xml("<Sms><View SmsId='" + sent + "'/></Sms>")));
+                WithForm<MainFrm.MainFrm>(main => Click(main.CtrStoreSms, "btnVymaz_Click"), () => starter.ViewSMS(0, Xml("<Sms><View SmsId='" + sent + "'/></Sms>")));
                 Assert.Equal("DELETED", starter.GetSmsStatus(sent.ToString()).Split('|')[0]);
             }
         }
@@ -189,6 +186,28 @@ namespace SytaNor.Sms.Tests
                 var result = new MemoryStream();
                 starter.GetKreditInfo(0, result);
                 Assert.NotEqual("", Load(result).SelectSingleNode("/KreditInfo/SmsCount").InnerText);
+            }
+        }
+
+        [Fact]
+        public void HostPersistorsKeepWhatIsSaved()
+        {
+            using (var starter = new Starter())
+            {
+                starter.ProductName = "ADAM|USER|" + Db + "|12";
+                starter.CreateAdamPersistor(this.folder, "1");
+                starter.ImportPhrases(Xml("<Phrases><Phrase Name='Kontrola' Text='Přijďte na kontrolu.'/></Phrases>"));
+                var sql = new SytaNorSQL();
+                sql.Open(this.folder, "adam.db3", null);
+                Assert.Single(new DefaultPersistor(sql).LoadDataFromPhrases("ADAM", Db, "12"));
+                sql.Close();
+            }
+            using (var starter = new Starter())
+            {
+                starter.ProductName = "DENTIST|USER|" + Db + "|12";
+                starter.Initialize(Xml("<Init><DentistConnectionString>" + this.folder + "</DentistConnectionString><DentistGuidZZ>" + Guid.NewGuid() + "</DentistGuidZZ><aisDb><aisType>DENTIST</aisType></aisDb></Init>"));
+                starter.OpenDB("");
+                Assert.True(File.Exists(Path.Combine(this.folder, "dentist.db3")));
             }
         }
 
