@@ -7,7 +7,8 @@ using Xunit;
 
 namespace SytaNor.Sms.Tests
 {
-    public class ConfigurationTests : IClassFixture<GatewayFixture>
+    [Collection("Gateway")]
+    public class ConfigurationTests
     {
         private readonly GatewayFixture gateway;
 
@@ -115,12 +116,14 @@ namespace SytaNor.Sms.Tests
         private static DialogResult Drive(Func<DialogResult> showModal, params KeyValuePair<Type, Action<Form>>[] steps)
         {
             var pending = new Queue<KeyValuePair<Type, Action<Form>>>(steps);
+            // Forms another test left open are not this call's.
+            var before = Application.OpenForms.Cast<Form>().ToList();
             DateTime deadline = DateTime.Now.AddSeconds(20);
             using (var timer = new Timer { Interval = 100 })
             {
                 timer.Tick += (s, e) =>
                 {
-                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !before.Contains(f));
                     if (DateTime.Now > deadline)
                     {
                         foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList()) f.Close();

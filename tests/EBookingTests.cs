@@ -10,7 +10,8 @@ namespace SytaNor.Sms.Tests
     /// <summary>
     /// The booking system's scheduled SMS, taken by SytaNorMain from the booking stand-in named by the init document.
     /// </summary>
-    public class EBookingTests : IClassFixture<GatewayFixture>, IDisposable
+    [Collection("Gateway")]
+    public class EBookingTests : IDisposable
     {
         private static readonly Guid Db = Guid.NewGuid();
         private readonly GatewayFixture gateway;

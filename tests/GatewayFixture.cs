@@ -7,6 +7,12 @@ using System.Text;
 
 namespace SytaNor.Sms.Tests
 {
+    /// <summary>One stand-in for every test class that talks to it, running until the last of them ends.</summary>
+    [Xunit.CollectionDefinition("Gateway")]
+    public sealed class GatewayCollection : Xunit.ICollectionFixture<GatewayFixture>
+    {
+    }
+
     /// <summary>
     /// Starts the gateway and booking stand-in (mono SmsGatewayStub.exe, stubs/Gateway) from the test output
     /// folder on a free port with the sample accounts.txt (delivery after 1 s) and stops it at the end.

@@ -11,7 +11,8 @@ using Xunit;
 
 namespace SytaNor.Sms.Tests
 {
-    public class GatewayTests : IClassFixture<GatewayFixture>
+    [Collection("Gateway")]
+    public class GatewayTests
     {
         private readonly GatewayFixture gateway;
 

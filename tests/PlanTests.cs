@@ -16,7 +16,8 @@ namespace SytaNor.Sms.Tests
     /// The plan screen as the send dialog opens it (Starter.SendSMS, button Plan): it holds the queue items whose
     /// validity starts after today, the send screen the rest.
     /// </summary>
-    public class PlanTests : IClassFixture<GatewayFixture>, IDisposable
+    [Collection("Gateway")]
+    public class PlanTests : IDisposable
     {
         private static readonly Guid Db = Guid.NewGuid();
         private readonly GatewayFixture gateway;

@@ -14,7 +14,8 @@ namespace SytaNor.Sms.Tests
     /// Receiving in the background and the counters, through Starter against the gateway stand-in. The receiver
     /// works on the thread that starts it, so the tests pump its messages.
     /// </summary>
-    public class ReceiveTests : IClassFixture<GatewayFixture>, IDisposable
+    [Collection("Gateway")]
+    public class ReceiveTests : IDisposable
     {
         private static readonly Guid Db = Guid.NewGuid();
         private readonly GatewayFixture gateway;
@@ -90,11 +91,11 @@ namespace SytaNor.Sms.Tests
         [Fact]
         public void StopEndsPollingAndResumeStartsItAgain()
         {
-            using (Starter starter = this.Start(SmsProvider.O2, "pwchange", "stare-heslo"))
+            using (Starter starter = this.Start(SmsProvider.O2, "prijem", "prijem-heslo"))
             {
                 starter.ReceiveSMSStart(0, NewSms());
                 starter.ReceiveSMSStop();
-                this.gateway.Incoming("pwchange", "00420601123456", "Děkuji");
+                this.gateway.Incoming("prijem", "00420601123456", "Děkuji");
                 this.Pump(1, 2.5);
                 Assert.Equal(0, this.finished);
 

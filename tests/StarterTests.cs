@@ -16,7 +16,8 @@ namespace SytaNor.Sms.Tests
     /// <summary>
     /// The jobs of Starter as a host calls them, against the gateway stand-in, on a database in a temporary folder.
     /// </summary>
-    public class StarterTests : IClassFixture<GatewayFixture>, IDisposable
+    [Collection("Gateway")]
+    public class StarterTests : IDisposable
     {
         private static readonly Guid Db = Guid.NewGuid();
         private readonly GatewayFixture gateway;
