@@ -131,10 +131,6 @@ namespace SytaNor.Sms
         }
 
         /// <summary>
-        /// Posts the credentials as JSON to url + "/cgm/login" and wraps the JSON reply in a
-        /// BearerToken.
-        /// </summary>
-        /// <summary>
         /// Under Mono the request completes through the caller's synchronization context, which a
         /// UI thread waiting for the response would block, so it is started without one.
         /// </summary>
@@ -152,6 +148,10 @@ namespace SytaNor.Sms
             }
         }
 
+        /// <summary>
+        /// Posts the credentials as JSON to url + "/cgm/login" and wraps the JSON reply in a
+        /// BearerToken.
+        /// </summary>
         private BearerToken GetServerToken(string serverUserName, string serverUserPassword, bool showUI = true)
         {
             BearerToken ret = null;

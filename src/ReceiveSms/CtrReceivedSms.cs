@@ -838,7 +838,7 @@ namespace SytaNor.Sms.ReceiveSms
                   sqlFilterOr.Add(sqlFilt);
                   // Adds one day to the end date so that messages received at any time on the last
                   // day fall inside the range.
-                  sqlFilt = new SqlFilter(Tools.SytaNorSQL.EnumDosle.receivetimekonzulta.ToString(), OperatorEnum.Less, ctrFilterSet.PeriodTo.Date.AddDays(1));
+                  sqlFilt = new SqlFilter(Tools.SytaNorSQL.EnumDosle.receivetimekonzulta.ToString(), OperatorEnum.LessEqual, ctrFilterSet.PeriodTo.Date.AddDays(1));
                   sqlFilterOr.Add(sqlFilt);
                }
 
@@ -878,18 +878,15 @@ namespace SytaNor.Sms.ReceiveSms
          // fallback.
          dataGridView.Sort(sortColumnNameGrid, sortColumnOrderGrid, receiveTimeDrararexDataGridViewTextBoxColumn);
 
-         // ostudovaat problematiku scrollingu radku - ukazuje spatne posledni neprectenou
          if (dataGridView.RowCount >= 1)
          {
             int iRow = dataGridView.RowCount - 1;
 
             // Walks upward from the bottom row while rows are unread, leaving iRow on the topmost
-            // unread row of the trailing run. The test reads Rows[iRow], which still holds the
-            // previous index, so the stop is decided one step late: with rows 7, 8 and 9 unread
-            // and row 6 read, the loop ends with iRow = 6.
+            // unread row of the trailing run.
             for (int i = iRow; i >= 0; i--)
             {
-               if (((ReceivedSmsGridStub)dataGridView.Rows[iRow].DataBoundItem).Viewed != EnumVieved.No)
+               if (((ReceivedSmsGridStub)dataGridView.Rows[i].DataBoundItem).Viewed != EnumVieved.No)
                {
                   break;
                }
