@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -17,20 +16,9 @@ namespace SytaNor.Sms.Tests
     /// The conversation with one number as the received screen opens it: sent SMS from the archive and the
     /// received ones, as one thread.
     /// </summary>
-    public class ConversationTests : IDisposable
+    public class ConversationTests : TempFolder
     {
         private static readonly Guid Db = Guid.NewGuid();
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "sytanor-" + Guid.NewGuid().ToString("N"));
-
-        public ConversationTests()
-        {
-            Directory.CreateDirectory(this.folder);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(this.folder, true);
-        }
 
         /// <summary>Opens the dialog on the received SMS and returns the thread's items and its number of bubbles.</summary>
         private static List<ConversationFlowItem> Thread(SytaNorMain main, ReceivedSmsGridStub start, bool viewDeleted, out int bubbles)
@@ -68,7 +56,7 @@ namespace SytaNor.Sms.Tests
                 starter.ProductName = "AMICUS|USER|" + Db + "|12";
                 starter.ConfigXML = "<configuration><Login>demo</Login><Password>demo-heslo</Password><Url>http://127.0.0.1:1</Url><Provider>O2</Provider></configuration>";
                 starter.OpenDB(this.folder);
-                var main = (SytaNorMain)typeof(Starter).GetField("inner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(starter);
+                var main = Inner(starter);
                 IPersistor persistor = main.GetPersistor();
                 foreach (bool deleted in new[] { false, false, true })
                 {

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using SytaNor.Sms.Configuration;
 using SytaNor.Sms.Persistor;
@@ -14,26 +13,24 @@ namespace SytaNor.Sms.Tests
     /// <summary>
     /// The persistor over a new sytanor.db3 in a temp folder, opened as OpenDB does it.
     /// </summary>
-    public class DatabaseTests : IDisposable
+    public class DatabaseTests : TempFolder
     {
         private const string P = "AMICUS";
         private const string A = "12";
         private static readonly Guid Db = Guid.NewGuid();
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "sytanor-" + Guid.NewGuid().ToString("N"));
         private readonly SytaNorSQL sql = new SytaNorSQL();
         private readonly DefaultPersistor persistor;
 
         public DatabaseTests()
         {
-            Directory.CreateDirectory(this.folder);
             this.sql.Open(this.folder, "sytanor.db3", null);
             this.persistor = new DefaultPersistor(this.sql);
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             this.sql.Close();
-            Directory.Delete(this.folder, true);
+            base.Dispose();
         }
 
         private static MessageSms Sms(string text)

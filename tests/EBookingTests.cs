@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Xml;
 using SytaNor.Sms.SendSms;
 using Xunit;
@@ -11,21 +10,14 @@ namespace SytaNor.Sms.Tests
     /// The booking system's scheduled SMS, taken by SytaNorMain from the booking stand-in named by the init document.
     /// </summary>
     [Collection("Gateway")]
-    public class EBookingTests : IDisposable
+    public class EBookingTests : TempFolder
     {
         private static readonly Guid Db = Guid.NewGuid();
         private readonly GatewayFixture gateway;
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "sytanor-" + Guid.NewGuid().ToString("N"));
 
         public EBookingTests(GatewayFixture gateway)
         {
             this.gateway = gateway;
-            Directory.CreateDirectory(this.folder);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(this.folder, true);
         }
 
         private static string Item(Guid smsId, DateTime validFrom)

@@ -109,9 +109,9 @@ namespace SytaNor.Sms.Tests
         {
             List<Exception> errors = CollectUiErrors(() =>
             {
-                CloseWhenShown<MessageMaxBox>();
+                Dialogs.WhenShown<MessageMaxBox>(PaintAndClose);
                 MessageMaxBox.ShowModal(null, new string('x', 600), "Zpráva");
-                CloseWhenShown<InformationMessageBox>();
+                Dialogs.WhenShown<InformationMessageBox>(PaintAndClose);
                 InformationMessageBox.ShowModal(null, "Informace", "Informace");
             });
 
@@ -181,19 +181,10 @@ namespace SytaNor.Sms.Tests
             return errors;
         }
 
-        private static void CloseWhenShown<T>() where T : Form
+        private static void PaintAndClose(Form form)
         {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += delegate
-            {
-                foreach (Form form in Application.OpenForms.OfType<T>().ToList())
-                {
-                    form.Refresh();
-                    form.Close();
-                    timer.Dispose();
-                }
-            };
-            timer.Start();
+            form.Refresh();
+            form.Close();
         }
     }
 }

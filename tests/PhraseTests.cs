@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using SytaNor.Sms.PhraseDictionary;
@@ -13,20 +12,8 @@ namespace SytaNor.Sms.Tests
     /// <summary>
     /// Phrases imported through Starter and kept in the phrase dialog as the send screen opens it.
     /// </summary>
-    public class PhraseTests : IDisposable
+    public class PhraseTests : TempFolder
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "sytanor-" + Guid.NewGuid().ToString("N"));
-
-        public PhraseTests()
-        {
-            Directory.CreateDirectory(this.folder);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(this.folder, true);
-        }
-
         private static List<string> Names(Control dialog)
         {
             var grid = Dialogs.Find<DataGridView>(dialog, "dataGridView");
@@ -62,7 +49,7 @@ namespace SytaNor.Sms.Tests
                 Phrase chosen;
                 using (var dialog = new PhraseDictionaryFrm())
                 {
-                    dialog.SytaNorMain = (SytaNorMain)typeof(Starter).GetField("inner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(starter);
+                    dialog.SytaNorMain = Inner(starter);
                     Dialogs.WhenShown<PhraseDictionaryFrm>(f =>
                     {
                         imported = Names(f);

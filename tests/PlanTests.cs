@@ -17,21 +17,14 @@ namespace SytaNor.Sms.Tests
     /// validity starts after today, the send screen the rest.
     /// </summary>
     [Collection("Gateway")]
-    public class PlanTests : IDisposable
+    public class PlanTests : TempFolder
     {
         private static readonly Guid Db = Guid.NewGuid();
         private readonly GatewayFixture gateway;
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "sytanor-" + Guid.NewGuid().ToString("N"));
 
         public PlanTests(GatewayFixture gateway)
         {
             this.gateway = gateway;
-            Directory.CreateDirectory(this.folder);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(this.folder, true);
         }
 
         private static string Item(Guid smsId, DateTime? validFrom)
@@ -62,13 +55,6 @@ namespace SytaNor.Sms.Tests
                 var input = new MemoryStream(Encoding.UTF8.GetBytes("<Sms><DataArray>" + items + "</DataArray><NewSms IdUser='3' NameUser='Lékař'/></Sms>"));
                 starter.SendSMS(0, input, new MemoryStream());
             }
-        }
-
-        private DefaultPersistor Persistor(out SytaNorSQL sql)
-        {
-            sql = new SytaNorSQL();
-            sql.Open(this.folder, "sytanor.db3", null);
-            return new DefaultPersistor(sql);
         }
 
         [Fact]
@@ -129,57 +115,6 @@ namespace SytaNor.Sms.Tests
             Assert.True(persistor.LoadDataFromArchiv(soon).Deleted);
             Assert.True(persistor.ExistsInFronta(late));
             sql.Close();
-        }
-    }
-
-    /// <summary>
-    /// Drives modal dialogs: a dialog runs its own message loop, in which a WinForms timer still ticks.
-    /// </summary>
-    internal static class Dialogs
-    {
-        /// <summary>Runs the action once a form of the type is shown (within 20 s).</summary>
-        internal static void WhenShown<T>(Action<T> action) where T : Form
-        {
-            When(f => f is T, f => action((T)f));
-        }
-
-        /// <summary>Answers the next message box.</summary>
-        internal static void Answer(DialogResult answer)
-        {
-            When(f => f.GetType().Name == "MessageBoxForm", f => f.DialogResult = answer);
-        }
-
-        private static void When(Func<Form, bool> match, Action<Form> action)
-        {
-            var timer = new Timer { Interval = 50 };
-            DateTime end = DateTime.Now.AddSeconds(20);
-            timer.Tick += (s, e) =>
-            {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
-                if (form == null && DateTime.Now < end)
-                {
-                    return;
-                }
-                timer.Stop();
-                timer.Dispose();
-                if (form != null)
-                {
-                    action(form);
-                }
-            };
-            timer.Start();
-        }
-
-        internal static T Find<T>(Control owner, string name) where T : Control
-        {
-            return (T)owner.Controls.Find(name, true).Single();
-        }
-
-        /// <summary>The SmsId of each row of the first grid under the owner.</summary>
-        internal static List<Guid> Rows(Control owner)
-        {
-            var grid = Find<DataGridView>(owner, "dataGridView");
-            return grid.Rows.Cast<DataGridViewRow>().Select(r => ((MessageSms)r.DataBoundItem).SmsId).ToList();
         }
     }
 }

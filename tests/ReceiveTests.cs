@@ -15,23 +15,16 @@ namespace SytaNor.Sms.Tests
     /// works on the thread that starts it, so the tests pump its messages.
     /// </summary>
     [Collection("Gateway")]
-    public class ReceiveTests : IDisposable
+    public class ReceiveTests : TempFolder
     {
         private static readonly Guid Db = Guid.NewGuid();
         private readonly GatewayFixture gateway;
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "sytanor-" + Guid.NewGuid().ToString("N"));
         private Exception error;
         private int finished;
 
         public ReceiveTests(GatewayFixture gateway)
         {
             this.gateway = gateway;
-            Directory.CreateDirectory(this.folder);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(this.folder, true);
         }
 
         private Starter Start(SmsProvider provider, string login, string password)
@@ -118,9 +111,8 @@ namespace SytaNor.Sms.Tests
         {
             using (Starter starter = this.Start(SmsProvider.O2, "demo", "demo-heslo"))
             {
-                var sql = new SytaNorSQL();
-                sql.Open(this.folder, "sytanor.db3", null);
-                var persistor = new DefaultPersistor(sql);
+                SytaNorSQL sql;
+                DefaultPersistor persistor = this.Persistor(out sql);
                 persistor.SaveToFronta(new MessageSms(3, "Lékař", 7, "111", "Jan", "Novák", "601123456", "Dobrý den"), "demo", "AMICUS", Db, "12");
                 persistor.SaveToFronta(new MessageSms(4, "Sestra", 7, "111", "Jan", "Novák", "601123456", "Dobrý den"), "demo", "AMICUS", Db, "12");
                 persistor.SaveToFronta(new MessageSms(3, "Lékař", 8, "111", "Eva", "Nová", "602123456", "Dobrý den"), "jiny", "AMICUS", Db, "12");

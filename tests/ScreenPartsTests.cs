@@ -230,19 +230,15 @@ namespace SytaNor.Sms.Tests
         private static void Hosted<T>(T part, Action<T> action) where T : Control
         {
             using (var form = new Form { ClientSize = part.Size })
-            using (var yes = new System.Windows.Forms.Timer { Interval = 50 })
             {
-                yes.Tick += delegate
+                Dialogs.Answering(DialogResult.Yes, () =>
                 {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().DeclaringType == typeof(MessageBox)).ToList())
-                        box.DialogResult = DialogResult.Yes;
-                };
-                yes.Start();
-                form.Controls.Add(part);
-                form.Show();
-                Application.DoEvents();
-                action(part);
-                form.Close();
+                    form.Controls.Add(part);
+                    form.Show();
+                    Application.DoEvents();
+                    action(part);
+                    form.Close();
+                });
             }
         }
 

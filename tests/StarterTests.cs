@@ -7,7 +7,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using SytaNor.Sms.Configuration;
-using SytaNor.Sms.Persistor;
 using SytaNor.Sms.Tools;
 using Xunit;
 
@@ -17,21 +16,14 @@ namespace SytaNor.Sms.Tests
     /// The jobs of Starter as a host calls them, against the gateway stand-in, on a database in a temporary folder.
     /// </summary>
     [Collection("Gateway")]
-    public class StarterTests : IDisposable
+    public class StarterTests : TempFolder
     {
         private static readonly Guid Db = Guid.NewGuid();
         private readonly GatewayFixture gateway;
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "sytanor-" + Guid.NewGuid().ToString("N"));
 
         public StarterTests(GatewayFixture gateway)
         {
             this.gateway = gateway;
-            Directory.CreateDirectory(this.folder);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(this.folder, true);
         }
 
         private Starter Start()
@@ -66,29 +58,16 @@ namespace SytaNor.Sms.Tests
         }
 
         /// <summary>
-        /// Runs a job that opens a form of the type, doing the action on it once it is shown (outside the timer's
-        /// tick, so that message boxes the action opens are answered Yes), then closing it.
+        /// Runs a job that opens a form of the type, doing the action on it once it is shown, then closing it; every
+        /// message box is answered Yes.
         /// </summary>
         private static void WithForm<T>(Action<T> action, Action job) where T : Form
         {
-            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            Dialogs.Answering(DialogResult.Yes, () =>
             {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().DeclaringType == typeof(MessageBox)).ToList())
-                    {
-                        box.DialogResult = DialogResult.Yes;
-                    }
-                    T form = Application.OpenForms.OfType<T>().FirstOrDefault();
-                    if (form != null && form.Visible && timer.Tag == null)
-                    {
-                        timer.Tag = form;
-                        form.BeginInvoke(new Action(() => { action(form); form.Close(); }));
-                    }
-                };
-                timer.Start();
+                Dialogs.WhenShown<T>(form => { action(form); form.Close(); });
                 job();
-            }
+            });
         }
 
         private static void Click(Control control, string handler)
@@ -198,9 +177,8 @@ namespace SytaNor.Sms.Tests
                 starter.ProductName = "ADAM|USER|" + Db + "|12";
                 starter.CreateAdamPersistor(this.folder, "1");
                 starter.ImportPhrases(Xml("<Phrases><Phrase Name='Kontrola' Text='Přijďte na kontrolu.'/></Phrases>"));
-                var sql = new SytaNorSQL();
-                sql.Open(this.folder, "adam.db3", null);
-                Assert.Single(new DefaultPersistor(sql).LoadDataFromPhrases("ADAM", Db, "12"));
+                SytaNorSQL sql;
+                Assert.Single(this.Persistor(out sql, "adam.db3").LoadDataFromPhrases("ADAM", Db, "12"));
                 sql.Close();
             }
             using (var starter = new Starter())
