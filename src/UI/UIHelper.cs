@@ -135,6 +135,14 @@ namespace SytaNor.Sms.UI
 
                 // Draw background
                 e.PaintBackground(e.ClipBounds, selected);
+                // Mono's PaintBackground leaves out the selection colour the text below is drawn on.
+                if (selected)
+                {
+                    using (Brush selectionBrush = new SolidBrush(e.CellStyle.SelectionBackColor))
+                    {
+                        e.Graphics.FillRectangle(selectionBrush, e.CellBounds.X, e.CellBounds.Y, e.CellBounds.Width - 1, e.CellBounds.Height - 1);
+                    }
+                }
 
                 // Cell bounds
                 Rectangle cellBounds = e.CellBounds;
