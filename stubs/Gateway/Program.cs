@@ -167,10 +167,10 @@ static class Program {
         messages.Add(msg);
     }
 
-    // 160 characters a part, |^{}€[]~\ counted twice; 70 a part when any character lies beyond '~'.
+    // 160 characters a part, |^{}[]~\ counted twice; 70 a part when any character lies beyond '~'.
     static int Parts(string text) {
         if (text.Any(c => c > '~')) return (text.Length + 69) / 70;
-        return (text.Length + text.Count(c => "|^{}€[]~\\".IndexOf(c) >= 0) + 159) / 160;
+        return (text.Length + text.Count(c => "|^{}[]~\\".IndexOf(c) >= 0) + 159) / 160;
     }
 
     static void SetCredit(Account a, int credit, DateTime now) {
