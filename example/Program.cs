@@ -1,7 +1,8 @@
 // Example host: does the host program's part (new Starter, ProductName, ConfigXML, Initialize, OpenDB or
 // CreateAdamPersistor, Login, the token and customer-data services) and runs the one job its command line names.
 // Usage: mono SmsHost.exe <gateway-url> <db-folder> <config.xml> [adam|dentist] <job> [input…]
-// The init document is init.xml beside config.xml; {url} and {db} in the input files stand for the first two arguments.
+// The init document is init.xml beside config.xml; {url} and {db} in the input files stand for the first two arguments,
+// {product} for the product (PCDOKTOR, ADAM or DENTIST).
 using System;
 using System.IO;
 using System.Linq;
@@ -13,12 +14,12 @@ using SytaNor.Sms;
 
 static class Program
 {
-    private static string url, db;
+    private static string url, db, product = "PCDOKTOR";
     private static int finished;
 
     private static Stream Input(string path)
     {
-        return new MemoryStream(Encoding.UTF8.GetBytes(File.ReadAllText(path).Replace("{url}", url).Replace("{db}", db)));
+        return new MemoryStream(Encoding.UTF8.GetBytes(File.ReadAllText(path).Replace("{url}", url).Replace("{db}", db).Replace("{product}", product)));
     }
 
     private static void Print(MemoryStream result)
@@ -43,7 +44,6 @@ static class Program
         url = args[0];
         db = Path.GetFullPath(args[1]);
         int i = 3;
-        string product = "PCDOKTOR";
         if (args[i] == "adam" || args[i] == "dentist")
         {
             product = args[i++].ToUpperInvariant();
@@ -106,6 +106,7 @@ static class Program
                         break;
                     case "configdialog":
                         starter.ShowConfigDialog(0);
+                        Console.WriteLine(starter.ConfigXML);
                         break;
                     case "deleteprefs":
                         starter.DeleteUserPreferences();
@@ -117,6 +118,7 @@ static class Program
                         starter.ReceiveSMSStart(0, Input(a[0]));
                         Wait(1, 30);
                         Console.WriteLine("received: {0}", starter.CountReceivedSMS(false));
+                        Wait(int.MaxValue, a.Length > 1 ? int.Parse(a[1]) : 0);
                         starter.ReceiveSMSSuspend();
                         starter.ReceiveSMSResume();
                         Wait(2, 30);

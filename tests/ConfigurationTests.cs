@@ -66,20 +66,30 @@ namespace SytaNor.Sms.Tests
             user.Configuration.Login = "pwchange";
             user.Configuration.Password = "stare-heslo";
             user.Configuration.Provider = SmsProvider.O2;
+            bool openAfterWarning = false;
 
             Dialogs.WhenShown<ConfigFrm>(f =>
             {
                 Dialogs.WhenShown<ChngPasswordFrm>(p =>
                 {
+                    // Passwords that differ are refused with a warning before the gateway is asked (the change
+                    // below would fail otherwise), and the dialog stays open for correction.
                     Dialogs.Find<TextBox>(p, "txtNewPassword").Text = "nove-heslo";
-                    Dialogs.Find<TextBox>(p, "txtNewPassConfirmation").Text = "nove-heslo";
-                    Dialogs.Find<Button>(p, "btnOK").PerformClick();
+                    Dialogs.Find<TextBox>(p, "txtNewPassConfirmation").Text = "jine-heslo";
+                    Dialogs.Answering(DialogResult.OK, () => Dialogs.Find<Button>(p, "btnOK").PerformClick());
+                    p.BeginInvoke(new Action(() =>
+                    {
+                        openAfterWarning = p.Visible;
+                        Dialogs.Find<TextBox>(p, "txtNewPassConfirmation").Text = "nove-heslo";
+                        Dialogs.Find<Button>(p, "btnOK").PerformClick();
+                    }));
                 });
                 Dialogs.Find<Button>(f, "btnChangePassword").PerformClick();
                 Dialogs.Find<Button>(f, "btnOK").PerformClick();
             });
             DialogResult result = user.ShowDialog(0, true, true);
 
+            Assert.True(openAfterWarning);
             Assert.Equal(DialogResult.OK, result);
             Assert.Equal("nove-heslo", user.Configuration.Password);
             Assert.NotEmpty(new O2TokenAuthController(this.gateway.Url).GetAuthToken("pwchange", "nove-heslo", false));

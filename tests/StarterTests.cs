@@ -158,6 +158,26 @@ namespace SytaNor.Sms.Tests
         }
 
         [Fact]
+        public void SmsAddedOnTheSendScreenStandsInTheQueue()
+        {
+            using (Starter starter = this.Start())
+            {
+                int rows = 0;
+                WithForm<MainFrm.MainFrm>(main =>
+                {
+                    Dialogs.Find<Button>(main.CtrSendSms, "btnPridej").PerformClick();
+                    var editor = Dialogs.Find<Control>(main.CtrSendSms, "ctrEditSmsDetail");
+                    Dialogs.Find<TextBox>(editor, "txtMobileTerm").Text = "603345678";
+                    Dialogs.Find<Panel>(editor, "pnlText").Controls[0].Text = "Nová zpráva";
+                    Dialogs.Find<Button>(main.CtrSendSms, "btnUloz").PerformClick();
+                    rows = Dialogs.Rows(main.CtrSendSms).Count;
+                }, () => starter.SendSMS(0, Xml(SendInput(false, Guid.NewGuid())), new MemoryStream()));
+                Assert.Equal(2, rows);
+                Assert.Equal(2, starter.CountSMSToSend(true, true));
+            }
+        }
+
+        [Fact]
         public void CreditComesFromTheGateway()
         {
             this.gateway.TopUp("demo", 25);

@@ -90,8 +90,8 @@ namespace SytaNor.Sms.Configuration
         }
 
         /// <summary>
-        /// btnOK has DialogResult.OK, so the form would close after this handler; setting
-        /// cancelClosing keeps it open on failure.
+        /// btnOK sets no DialogResult of its own: the form closes with OK only once the server has
+        /// changed the password, so a failed validation or change leaves it open for correction.
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
@@ -101,7 +101,6 @@ namespace SytaNor.Sms.Configuration
             if (!isValid(out outMessage))
             {
                 MessageBox.Show(outMessage, LocalizerMessage.O2_MESSAGE_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                cancelClosing = true;
                 TraceHelper.WriteLine(this, "-", "btnOK_Click", outMessage);
                 return;
             }
@@ -109,10 +108,10 @@ namespace SytaNor.Sms.Configuration
             SenderJsonO2 senderJsonO2 = new SenderJsonO2(url);
             if (!senderJsonO2.ChangePassword(login, oldPassword, txtNewPassword.Text))
             {
-                cancelClosing = true;
                 TraceHelper.WriteLine(this, "-", "btnOK_Click", "cancelClosing");
                 return;
             }
+            this.ParentForm.DialogResult = DialogResult.OK;
             TraceHelper.WriteLine(this, "-", "btnOK_Click");
         }
 
@@ -235,7 +234,6 @@ namespace SytaNor.Sms.Configuration
             // btnOK
             // 
             this.btnOK.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(141)))), ((int)(((byte)(197)))), ((int)(((byte)(230)))));
-            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             resources.ApplyResources(this.btnOK, "btnOK");
             this.btnOK.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(20)))), ((int)(((byte)(61)))), ((int)(((byte)(90)))));
             this.btnOK.Name = "btnOK";

@@ -1000,7 +1000,6 @@ namespace SytaNor.Sms.SendSms
                     SytaNorMainObj.GetPersistor().SaveToFronta(messageSms, SytaNorMainObj.ConfigurationUser.Configuration.Login, SytaNorMainObj.ConfigurationProduct.IdProduct.Trim().ToUpper(), SytaNorMainObj.ConfigurationProduct.IdDatabase, SytaNorMainObj.ConfigurationProduct.IdAmbulance.Trim().ToUpper());
                 }
 
-                viewEdit("VIEW");
                 // The message stays in the grid only if its validity still includes today or an
                 // earlier day. Otherwise the user is told it will disappear from the list, and an
                 // edited row is removed.
@@ -1069,6 +1068,7 @@ namespace SytaNor.Sms.SendSms
                     }
                 }
 
+                viewEdit("VIEW");
                 this.dataGridView.Refresh();
                 this.dataGridView.Focus();
             }
