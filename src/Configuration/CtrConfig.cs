@@ -153,9 +153,9 @@ namespace SytaNor.Sms.Configuration
 
         private void btnMigration_Click(object sender, EventArgs e)
         {
-            // Clicking migration clears the flag, and the button's Cancel dialog result then
+            // Clicking migration sets the flag, and the button's Cancel dialog result then
             // closes a modal parent dialog.
-            runMigrationFlag = false;
+            runMigrationFlag = true;
         }
         #endregion Private Events Handlers
 
