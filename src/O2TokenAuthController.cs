@@ -51,6 +51,10 @@ namespace SytaNor.Sms
                 if (!dicUserBearerToken.ContainsKey(new Tuple<string, string>(serverUserName, serverUserPassword)))
                 {
                     BearerToken bearerToken = GetServerToken(serverUserName, serverUserPassword, showUI);
+                    if (bearerToken == null)
+                    {
+                        return ret;
+                    }
                     // Checked again after the login. Assigning by index when the key is already
                     // present avoids the duplicate-key exception Add would throw.
                     if (!dicUserBearerToken.ContainsKey(new Tuple<string, string>(serverUserName, serverUserPassword)))
@@ -84,6 +88,10 @@ namespace SytaNor.Sms
                     if (ts.CompareTo(DateTime.Now) < 0)
                     {
                         BearerToken NewbearerToken = GetServerToken(serverUserName, serverUserPassword, showUI);
+                        if (NewbearerToken == null)
+                        {
+                            return ret;
+                        }
                         dicUserBearerToken[new Tuple<string, string>(serverUserName, serverUserPassword)] = NewbearerToken;
                         bearerToken = NewbearerToken;
                     }
@@ -180,7 +188,10 @@ namespace SytaNor.Sms
                 // https://stackoverflow.com/questions/39045905/webrequest-timeout-not-working
                 CancellationTokenSource cts = new CancellationTokenSource();
                 IAsyncResult asyncResult = BeginGetResponse(wrq);
-                WaitHandle.WaitAny(new WaitHandle[] { cts.Token.WaitHandle, asyncResult.AsyncWaitHandle }, 5 * 1000);
+                if (WaitHandle.WaitAny(new WaitHandle[] { cts.Token.WaitHandle, asyncResult.AsyncWaitHandle }, 5 * 1000) == WaitHandle.WaitTimeout)
+                {
+                    wrq.Abort();
+                }
                 cts.Token.ThrowIfCancellationRequested();
 
                 using (WebResponse wrs = wrq.EndGetResponse(asyncResult))
