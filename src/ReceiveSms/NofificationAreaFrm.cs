@@ -79,12 +79,13 @@ namespace SytaNor.Sms.ReceiveSms
                 // added.
                 this.lstReceivedSms = value;
 
-                // lstControlsSms is never cleared here, so old controls stay in the list and are
-                // removed again and laid out again in OnShown.
+                // lstControlsSms is cleared here, so only the new controls are laid out in
+                // OnShown.
                 foreach (Control control in this.lstControlsSms)
                 {
                     this.roundCornerPanel1.Controls.Remove(control);
                 }
+                this.lstControlsSms.Clear();
 
                 if (lstReceivedSms.Count >= 2)
                 {
