@@ -59,11 +59,12 @@ namespace SytaNor.Sms.Tests
         }
 
         [Theory]
-        [InlineData(SmsProvider.O2, "demo", "demo-heslo")]
-        [InlineData(SmsProvider.KONZULTA, "KONZ987654321", "konz-heslo")]
-        public void ReceivedSmsIsStoredOnceCountedAndFinished(SmsProvider provider, string login, string password)
+        [InlineData(SmsProvider.O2, "demo", "demo-heslo", "00420601123456")]
+        [InlineData(SmsProvider.KONZULTA, "KONZ987654321", "konz-heslo", "00420601123456")]
+        [InlineData(SmsProvider.O2, "demo", "demo-heslo", "7400")]
+        public void ReceivedSmsIsStoredOnceCountedAndFinished(SmsProvider provider, string login, string password, string sender)
         {
-            this.gateway.Incoming(login, "00420601123456", "Ano, přijdu");
+            this.gateway.Incoming(login, sender, "Ano, přijdu");
             using (Starter starter = this.Start(provider, login, password))
             {
                 starter.ReceiveSMSStart(0, NewSms());

@@ -168,7 +168,7 @@ namespace SytaNor.Sms.ReceiveSms
             this.mobileOriginate = mobileOriginate.Trim().Replace(" ", String.Empty);
             // The prefix is compared after spaces are removed, so "+420 123 456 789" becomes
             // "123456789".
-            if (this.mobileOriginate.Substring(0, 4) == "+420") this.mobileOriginate = this.mobileOriginate.Substring(4);
+            if (this.mobileOriginate.StartsWith("+420", StringComparison.Ordinal)) this.mobileOriginate = this.mobileOriginate.Substring(4);
             this.text = text.Trim();
             this.smsIdKonzulta = smsIdKonz.Trim();
             this.receiveTimeKonzulta = receiveTime;
@@ -186,13 +186,13 @@ namespace SytaNor.Sms.ReceiveSms
             // digits.
             if (enviroment == SmsEnviroment.SK)
             {
-                if (this.mobileOriginate.Substring(0, 5) == "00421") this.mobileOriginate = this.mobileOriginate.Substring(5);
-                else if (this.mobileOriginate.Substring(0, 2) == "00") this.mobileOriginate = this.mobileOriginate.Substring(2);
+                if (this.mobileOriginate.StartsWith("00421", StringComparison.Ordinal)) this.mobileOriginate = this.mobileOriginate.Substring(5);
+                else if (this.mobileOriginate.StartsWith("00", StringComparison.Ordinal)) this.mobileOriginate = this.mobileOriginate.Substring(2);
             }
             else
             {
-                if (this.mobileOriginate.Substring(0, 5) == "00420") this.mobileOriginate = this.mobileOriginate.Substring(5);
-                else if (this.mobileOriginate.Substring(0, 2) == "00") this.mobileOriginate = this.mobileOriginate.Substring(2);
+                if (this.mobileOriginate.StartsWith("00420", StringComparison.Ordinal)) this.mobileOriginate = this.mobileOriginate.Substring(5);
+                else if (this.mobileOriginate.StartsWith("00", StringComparison.Ordinal)) this.mobileOriginate = this.mobileOriginate.Substring(2);
             }
             this.text = text.Trim();
             this.smsIdKonzulta = smsIdKonz.Trim();
