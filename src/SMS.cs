@@ -442,8 +442,8 @@ namespace SytaNor.Sms {
 		/// All header methods fail with false while either credential is null or empty.
 		/// </summary>
 		public RequestXml(string serverUserName, string serverUserPassword) {
-			this.serverUserName = serverUserName;
-			this.serverUserPassword = serverUserPassword;
+			this.serverUserName = System.Security.SecurityElement.Escape(serverUserName);
+			this.serverUserPassword = System.Security.SecurityElement.Escape(serverUserPassword);
 		}
 
 		/// <summary>
@@ -462,8 +462,8 @@ namespace SytaNor.Sms {
 					throw new Exception(Localizer.Exception("NOT_ACCESS_DATA"));
 				}
 				xmlDocument = new XmlDocument();
-				// The credentials are placed directly into the XML text, so LoadXml fails, and the
-				// method returns false, if they contain characters XML does not allow in text.
+				// The credentials are placed into the XML text as escaped by the constructor, so
+				// characters with special meaning in XML text do not break LoadXml.
 				xmlDocument.XmlResolver = null;	// No DTD checking
 
 				string stringXmlDokument = "<?xml version='1.0' encoding='utf-8' ?>"

@@ -116,6 +116,11 @@ namespace SytaNor.Sms.Tests
 
             Assert.Equal(CommonSms.StatusServerEnum.OK, messages[0].ResponseStatusServer);
             Assert.Equal(CommonSms.StatusServerEnum.Error, messages[1].ResponseStatusServer);
+
+            // A password with an ampersand still gives a header that carries it as it is.
+            var ampersand = new RequestXml("KONZ987654321", "konz&heslo");
+            Assert.True(ampersand.KreditXml());
+            Assert.Equal("konz&heslo", ampersand.XmlDocument.SelectSingleNode("//Password").InnerText);
         }
     }
 }
