@@ -219,9 +219,8 @@ namespace SytaNor.Sms.SendSms
                             {
                                 count = 0;
                                 TraceHelper.WriteLine(null, "", "MessageSender", "Send xml");
-                                // A failed batch throws a plain Exception and leaves the method.
-                                // Nothing is archived, even messages from earlier batches that
-                                // succeeded.
+                                // A failed batch stops sending. Later batches are never sent,
+                                // and only messages already marked Ok are archived.
                                 if (senderXml.SendXML(smsXml.XmlDocument, null))
                                 {
                                     ResponseXmlSms responseXml = new ResponseXmlSms(senderXml.ResponseFromServerXML);
@@ -229,7 +228,9 @@ namespace SytaNor.Sms.SendSms
                                 }
                                 else
                                 {
-                                    throw new Exception(Localizer.Exception("LIST_MESSEGES_NOT_SEND"));
+                                    Tools.UI.Common.FormBase.ShowError(null, Localizer.Exception("LIST_MESSEGES_NOT_SEND"));
+                                    TraceHelper.WriteLine(null, "x", "MessageSender", Localizer.Exception("LIST_MESSEGES_NOT_SEND"));
+                                    break;
                                 }
                             }
                         }
