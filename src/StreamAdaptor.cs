@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 using System.Diagnostics;
 
@@ -85,17 +86,27 @@ namespace SytaNor.Sms
             // than ignored.
             if (offset != 0) throw new ArgumentException(Localizer.Exception("ARGUMENT_MUST_BE_ZERO"), "offset");
 
-            IntPtr bytesReadIntPtr = new IntPtr(0);
+            IntPtr bytesReadIntPtr = Marshal.AllocHGlobal(sizeof(int));
 
             // clear the buffer so that we guarantee that it is null terminated
             Array.Clear(buffer, 0, buffer.Length);
 
-            // read from the inner stream
-            inner.Read(buffer, count, bytesReadIntPtr);
+            int bytesRead;
+            try
+            {
+                Marshal.WriteInt32(bytesReadIntPtr, 0);
 
-            // The IntPtr passed above is a value, not a buffer the COM call can fill, so this is 0
-            // and the branch below decides the length.
-            int bytesRead = bytesReadIntPtr.ToInt32();
+                // read from the inner stream
+                inner.Read(buffer, count, bytesReadIntPtr);
+
+                // The IntPtr passed above points to memory the COM call fills with the count read;
+                // the branch below only decides the length when nothing was read.
+                bytesRead = Marshal.ReadInt32(bytesReadIntPtr);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(bytesReadIntPtr);
+            }
 
             // however most of them expect a rightly terminated string....
             if (bytesRead == 0)
@@ -141,7 +152,7 @@ namespace SytaNor.Sms
         public override void Write(byte[] buffer, int offset, int count)
         {
             // unlike Read, Write can have an offset
-            if (count <= offset) return; // nothing to write.  0-length data will truncate
+            if (count <= 0) return; // nothing to write.  0-length data will truncate
 
             // With an offset, count bytes starting at offset are copied first, so offset + count
             // must not exceed buffer.Length or Array.Copy throws.
