@@ -1025,6 +1025,7 @@ namespace SytaNor.Sms
 
             if (String.IsNullOrWhiteSpace(userId)) {
                 id_user = SytaNorMain.USERNOTLOGGED;
+                this._authUserId = string.Empty;
             } else {
                 var tmpUserId = userId;
                 var tmpAuthUserId = string.Empty;
