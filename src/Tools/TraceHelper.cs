@@ -102,13 +102,13 @@ namespace SytaNor.Sms.Tools {
                 copyOfData.Load(stream);
 
 
-                foreach (var item in copyOfData.SelectNodes("//Password")) {
+                foreach (var item in copyOfData.SelectNodes("//*[local-name()='Password']")) {
                     (item as XmlNode).InnerText = "*";
                 }
-                foreach (var item in copyOfData.SelectNodes("//password")) {
+                foreach (var item in copyOfData.SelectNodes("//*[local-name()='password']")) {
                     (item as XmlNode).InnerText = "*";
                 }
-                foreach (var item in copyOfData.SelectNodes("//PASSWORD")) {
+                foreach (var item in copyOfData.SelectNodes("//*[local-name()='PASSWORD']")) {
                     (item as XmlNode).InnerText = "*";
                 }
                 // The same stream is reused for output, so SetLength(0) drops the earlier, longer
