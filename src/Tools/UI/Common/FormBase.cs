@@ -52,7 +52,8 @@ namespace SytaNor.Sms.Tools.UI.Common
 					System.ComponentModel.ComponentResourceManager resources =
 						new System.ComponentModel.ComponentResourceManager(typeof(FormBase));
 
-					resources.ApplyResources(this, this.Name);
+					resources.ApplyResources(this, "$this", culture);
+					resManager.ApplyResources(this, "$this", culture);
 					applyResources(resources, this.Controls);
 
 					OnCultureChanged();
