@@ -162,16 +162,23 @@ namespace SytaNor.Sms.Tests
         {
             using (Starter starter = this.Start())
             {
+                starter.ConfigXML = starter.ConfigXML.Replace("<Footer></Footer>", "<Footer>MUDr. Novák</Footer>");
                 int rows = 0;
+                string text = null;
                 WithForm<MainFrm.MainFrm>(main =>
                 {
                     Dialogs.Find<Button>(main.CtrSendSms, "btnPridej").PerformClick();
                     var editor = Dialogs.Find<Control>(main.CtrSendSms, "ctrEditSmsDetail");
                     Dialogs.Find<TextBox>(editor, "txtMobileTerm").Text = "603345678";
-                    Dialogs.Find<Panel>(editor, "pnlText").Controls[0].Text = "Nová zpráva";
+                    Control box = Dialogs.Find<Panel>(editor, "pnlText").Controls[0];
+                    box.Text = "Nová zpráva";
+                    // A key released in the text leaves the line break before the footer as it is.
+                    typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { new KeyEventArgs(Keys.A) });
+                    text = box.Text;
                     Dialogs.Find<Button>(main.CtrSendSms, "btnUloz").PerformClick();
                     rows = Dialogs.Rows(main.CtrSendSms).Count;
                 }, () => starter.SendSMS(0, Xml(SendInput(false, Guid.NewGuid())), new MemoryStream()));
+                Assert.Equal("Nová zpráva", text);
                 Assert.Equal(2, rows);
                 Assert.Equal(2, starter.CountSMSToSend(true, true));
             }

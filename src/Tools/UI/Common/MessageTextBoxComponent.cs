@@ -34,10 +34,11 @@ namespace SytaNor.Sms.Tools.UI.Common
             }
             set
             {
+                // The body is read while the old footer is still set, so the getter strips it, and
+                // assigning it back appends the new footer through the setter.
+                string text = Text;
                 _footerText = value;
-                // Assigning Text again strips the footer through the getter and appends the new
-                // footer through the setter.
-                Text = Text;
+                Text = text;
                 Invalidate();
             }
         }
@@ -249,7 +250,7 @@ namespace SytaNor.Sms.Tools.UI.Common
             int footerIndex = base.Text.IndexOf(FooterText);
             // When the footer does not begin a line, a line break is put before it and the caret
             // moved to that spot.
-            if (this.GetCursorPosition(footerIndex - 1).Y > 0)
+            if (footerIndex > 0 && base.Text[footerIndex - 1] != '\n')
             {
                 base.Text = base.Text.Insert(footerIndex, Environment.NewLine);
                 this.SelectionStart = footerIndex;
