@@ -282,7 +282,7 @@ namespace SytaNor.Sms.Tools.UI.Common
                 case (int)WM_NCHITTEST:
                     // LParam packs the screen x in the low word and y in the high word, which the
                     // Point(int) constructor unpacks in that order.
-                    pt = new Point(m.LParam.ToInt32());
+                    pt = new Point(unchecked((int)m.LParam.ToInt64()));
                     FormHitTest code = NcHitTest(pt);
                     m.Result = new IntPtr((int)code);
                     return;
@@ -293,7 +293,7 @@ namespace SytaNor.Sms.Tools.UI.Common
                     button = MouseButtons;
                     // WParam carries the hit-test code of the part under the cursor.
                     mev = m.WParam.ToInt32();
-                    pt = new Point(m.LParam.ToInt32());
+                    pt = new Point(unchecked((int)m.LParam.ToInt64()));
                     NcMouseEventArgs ea = new NcMouseEventArgs(
                         (FormHitTest)mev, button, 0, pt.X, pt.Y, 0);
                     this.OnNcMouseMove(ea);
@@ -325,7 +325,7 @@ namespace SytaNor.Sms.Tools.UI.Common
                     else if ((m.Msg == WM_NCRBUTTONDOWN)) button = MouseButtons.Right;
                     else if ((m.Msg == WM_NCXBUTTONDOWN)) button = MouseButtons.XButton1;
                     mev = m.WParam.ToInt32();
-                    pt = new Point(m.LParam.ToInt32());
+                    pt = new Point(unchecked((int)m.LParam.ToInt64()));
                     NcMouseEventArgs ean = new NcMouseEventArgs(
                         (FormHitTest)mev, button, 1, pt.X, pt.Y, 0);
                     this.OnNcMouseDown(ean);
@@ -345,7 +345,7 @@ namespace SytaNor.Sms.Tools.UI.Common
                     else if ((m.Msg == WM_NCRBUTTONUP)) button = MouseButtons.Right;
                     else if ((m.Msg == WM_NCXBUTTONUP)) button = MouseButtons.XButton1;
                     mev = m.WParam.ToInt32();
-                    pt = new Point(m.LParam.ToInt32());
+                    pt = new Point(unchecked((int)m.LParam.ToInt64()));
                     NcMouseEventArgs eau = new NcMouseEventArgs(
                         (FormHitTest)mev, button, 1, pt.X, pt.Y, 0);
                     this.OnNcMouseUp(eau);
