@@ -281,23 +281,27 @@ namespace SytaNor.Sms.Tools.UI.Common
                 // The arcs go clockwise from the top-right corner (270°) around to the top-left
                 // corner (180° to 270°). Each arc starts where the previous line ends, so the
                 // figure closes cleanly.
-                path.AddArc(rectXAdjust + rectWidthAdjust - diameter * 2, 
-                    rectYAdjust, diameter * 2, diameter * 2, 270, 90);
+                if (diameter > 0)
+                    path.AddArc(rectXAdjust + rectWidthAdjust - diameter * 2, 
+                        rectYAdjust, diameter * 2, diameter * 2, 270, 90);
                 path.AddLine(rectXAdjust + rectWidthAdjust, rectYAdjust + diameter + 1, 
                     rectXAdjust + rectWidthAdjust, 
                     rectYAdjust + rectHeightAdjust - diameter - 2);
-                path.AddArc(rectXAdjust + rectWidthAdjust - diameter * 2, 
-                    rectYAdjust + rectHeightAdjust - diameter * 2, diameter * 2, 
-                    diameter * 2, 0, 90);
+                if (diameter > 0)
+                    path.AddArc(rectXAdjust + rectWidthAdjust - diameter * 2, 
+                        rectYAdjust + rectHeightAdjust - diameter * 2, diameter * 2, 
+                        diameter * 2, 0, 90);
                 path.AddLine(rectXAdjust + rectWidthAdjust - diameter - 2, 
                     rectYAdjust + rectHeightAdjust, rectXAdjust + diameter + 1, 
                     rectYAdjust + rectHeightAdjust);
-                path.AddArc(rectXAdjust, rectYAdjust + rectHeightAdjust - diameter * 2, 
-                    diameter * 2, diameter * 2, 90, 90);
+                if (diameter > 0)
+                    path.AddArc(rectXAdjust, rectYAdjust + rectHeightAdjust - diameter * 2, 
+                        diameter * 2, diameter * 2, 90, 90);
                 path.AddLine(rectXAdjust, rectYAdjust + rectHeightAdjust - diameter - 1, 
                     rectXAdjust, rectYAdjust + diameter);
-                path.AddArc(rectXAdjust, rectYAdjust, diameter * 2, diameter * 2, 
-                    180, 90);
+                if (diameter > 0)
+                    path.AddArc(rectXAdjust, rectYAdjust, diameter * 2, diameter * 2, 
+                        180, 90);
                 path.CloseFigure();
 
                 GraphicsState state = null;
