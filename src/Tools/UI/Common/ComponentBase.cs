@@ -82,7 +82,7 @@ namespace SytaNor.Sms.Tools.UI.Common
 
             Array.Sort(items, delegate(T x, T y)
             {
-                int result = CompareResponses(x, y, prop);
+                int result = CompareItems(x, y, prop);
 
                 if (direction != ListSortDirection.Ascending)
                 {
@@ -110,7 +110,7 @@ namespace SytaNor.Sms.Tools.UI.Common
         /// Null items and null values sort first in ascending order. Values that are not
         /// IComparable are compared by their ToString text with the culture-sensitive comparison.
         /// </summary>
-        private int CompareResponses(
+        private int CompareItems(
             T x, T y,
             PropertyDescriptor prop)
         {

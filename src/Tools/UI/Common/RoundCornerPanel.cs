@@ -268,39 +268,38 @@ namespace SytaNor.Sms.Tools.UI.Common
             float rectYAdjust = borderWidth / 2;
             float rectWidthAdjust = this.Width - borderWidth - 1;
             float rectHeightAdjust = this.Height - borderWidth - 1;
-            // Despite its name, this holds the radius. Each corner arc is drawn in a square of
-            // twice this value.
-            float diameter = this.BorderRadius;
+            // Each corner arc is drawn in a square of twice the radius.
+            float radius = this.BorderRadius;
 
             using (GraphicsPath path = new GraphicsPath())
             {
                 // set up rounded corners
-                path.AddLine(rectXAdjust + diameter, 
-                    rectYAdjust, rectXAdjust + rectWidthAdjust - diameter - 1, 
+                path.AddLine(rectXAdjust + radius, 
+                    rectYAdjust, rectXAdjust + rectWidthAdjust - radius - 1, 
                     rectYAdjust);
                 // The arcs go clockwise from the top-right corner (270°) around to the top-left
                 // corner (180° to 270°). Each arc starts where the previous line ends, so the
                 // figure closes cleanly.
-                if (diameter > 0)
-                    path.AddArc(rectXAdjust + rectWidthAdjust - diameter * 2, 
-                        rectYAdjust, diameter * 2, diameter * 2, 270, 90);
-                path.AddLine(rectXAdjust + rectWidthAdjust, rectYAdjust + diameter + 1, 
+                if (radius > 0)
+                    path.AddArc(rectXAdjust + rectWidthAdjust - radius * 2, 
+                        rectYAdjust, radius * 2, radius * 2, 270, 90);
+                path.AddLine(rectXAdjust + rectWidthAdjust, rectYAdjust + radius + 1, 
                     rectXAdjust + rectWidthAdjust, 
-                    rectYAdjust + rectHeightAdjust - diameter - 2);
-                if (diameter > 0)
-                    path.AddArc(rectXAdjust + rectWidthAdjust - diameter * 2, 
-                        rectYAdjust + rectHeightAdjust - diameter * 2, diameter * 2, 
-                        diameter * 2, 0, 90);
-                path.AddLine(rectXAdjust + rectWidthAdjust - diameter - 2, 
-                    rectYAdjust + rectHeightAdjust, rectXAdjust + diameter + 1, 
+                    rectYAdjust + rectHeightAdjust - radius - 2);
+                if (radius > 0)
+                    path.AddArc(rectXAdjust + rectWidthAdjust - radius * 2, 
+                        rectYAdjust + rectHeightAdjust - radius * 2, radius * 2, 
+                        radius * 2, 0, 90);
+                path.AddLine(rectXAdjust + rectWidthAdjust - radius - 2, 
+                    rectYAdjust + rectHeightAdjust, rectXAdjust + radius + 1, 
                     rectYAdjust + rectHeightAdjust);
-                if (diameter > 0)
-                    path.AddArc(rectXAdjust, rectYAdjust + rectHeightAdjust - diameter * 2, 
-                        diameter * 2, diameter * 2, 90, 90);
-                path.AddLine(rectXAdjust, rectYAdjust + rectHeightAdjust - diameter - 1, 
-                    rectXAdjust, rectYAdjust + diameter);
-                if (diameter > 0)
-                    path.AddArc(rectXAdjust, rectYAdjust, diameter * 2, diameter * 2, 
+                if (radius > 0)
+                    path.AddArc(rectXAdjust, rectYAdjust + rectHeightAdjust - radius * 2, 
+                        radius * 2, radius * 2, 90, 90);
+                path.AddLine(rectXAdjust, rectYAdjust + rectHeightAdjust - radius - 1, 
+                    rectXAdjust, rectYAdjust + radius);
+                if (radius > 0)
+                    path.AddArc(rectXAdjust, rectYAdjust, radius * 2, radius * 2, 
                         180, 90);
                 path.CloseFigure();
 

@@ -30,8 +30,8 @@ namespace SytaNor.Sms.Tools.UI.Common
             {
                 // An index past the end gives the line count and the overshoot minus one, for
                 // example index 12 in a 10-character text gives Y 1.
-                int linesCount = charIndexCursor - text.Length - 1;
-                return new Point(textBox.Lines.Length, linesCount);
+                int overshoot = charIndexCursor - text.Length - 1;
+                return new Point(textBox.Lines.Length, overshoot);
             }
 
             string textLeft = text.Substring(0, charIndexCursor);
