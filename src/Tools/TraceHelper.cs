@@ -89,7 +89,7 @@ namespace SytaNor.Sms.Tools {
         /// caller's document is not changed.
         /// </summary>
         public static void WriteXmlNoPassword(object holder, string sign, string message, XmlDocument data) {
-            XmlDocument copyOfData = new XmlDocument(); ;
+            XmlDocument copyOfData = new XmlDocument();
             using (System.IO.MemoryStream stream = new System.IO.MemoryStream()) {
                 XmlWriterSettings settings = new XmlWriterSettings();
                 settings.Indent = false;

@@ -381,8 +381,7 @@ namespace SytaNor.Sms.Tools.UI.Common
 			using (Form dummyForm = new Form())
 			{
 				dummyForm.AutoScaleMode = AutoScaleMode.Dpi;
-				var combinedDpi = dummyForm.CurrentAutoScaleDimensions;
-				return combinedDpi.ToSize();
+				return dummyForm.CurrentAutoScaleDimensions.ToSize();
 			}
 		}
 

@@ -134,7 +134,7 @@ namespace SytaNor.Sms.Tools.UI.Common
                 }
                 base.SelectionLength = value;
                 this.Select(this.SelectionStart, value);
-                this.Invalidate(); ;
+                this.Invalidate();
             }
         }
 

@@ -244,7 +244,7 @@ namespace SytaNor.Sms.Tools.UI.Common
             {
                 // Returning without calling base keeps the default frame calculation from
                 // overriding the custom client rectangle.
-                case (int)WM_NCCALCSIZE:
+                case WM_NCCALCSIZE:
                     // calculate size of the client area
                     if (m.WParam == IntPtr.Zero)
                     {
@@ -265,12 +265,12 @@ namespace SytaNor.Sms.Tools.UI.Common
                     // A result of zero keeps the client area at the rectangle written back.
                     m.Result = IntPtr.Zero;
                     return;
-                case (int)WM_NCPAINT:
+                case WM_NCPAINT:
                     // paint non-client area
                     this.PaintNcArea(Rectangle.Empty);
                     m.Result = IntPtr.Zero;
                     return;
-                case (int)WM_NCACTIVATE:
+                case WM_NCACTIVATE:
                     // set window active flag
                     _isNcActive = (m.WParam != IntPtr.Zero);
                     // paint non-client area
@@ -279,14 +279,14 @@ namespace SytaNor.Sms.Tools.UI.Common
                     // default active or inactive frame is not repainted on top.
                     m.Result = new IntPtr(1);
                     return;
-                case (int)WM_NCHITTEST:
+                case WM_NCHITTEST:
                     // LParam packs the screen x in the low word and y in the high word, which the
                     // Point(int) constructor unpacks in that order.
                     pt = new Point(unchecked((int)m.LParam.ToInt64()));
                     FormHitTest code = NcHitTest(pt);
                     m.Result = new IntPtr((int)code);
                     return;
-                case (int)WM_NCMOUSEMOVE:
+                case WM_NCMOUSEMOVE:
                     // A leave notification is only delivered after TrackMouseEvent. Tracking ends
                     // once the leave is sent, so it is re-armed on every non-client move.
                     this.TrackNcMouseLeaveEvent();
@@ -306,7 +306,7 @@ namespace SytaNor.Sms.Tools.UI.Common
                     }
                     break;
 
-                case (int)WM_NCMOUSELEAVE:
+                case WM_NCMOUSELEAVE:
                     HandledEventArgs eh = new HandledEventArgs();
                     this.OnNcMouseLeave(eh);
                     if (eh.Handled)
@@ -315,10 +315,10 @@ namespace SytaNor.Sms.Tools.UI.Common
                         return;
                     }
                     break;
-                case (int)WM_NCLBUTTONDOWN:
-                case (int)WM_NCRBUTTONDOWN:
-                case (int)WM_NCMBUTTONDOWN:
-                case (int)WM_NCXBUTTONDOWN:
+                case WM_NCLBUTTONDOWN:
+                case WM_NCRBUTTONDOWN:
+                case WM_NCMBUTTONDOWN:
+                case WM_NCXBUTTONDOWN:
                     button = MouseButtons.None;
                     if ((m.Msg == WM_NCLBUTTONDOWN)) button = MouseButtons.Left;
                     else if ((m.Msg == WM_NCMBUTTONDOWN)) button = MouseButtons.Middle;
@@ -335,10 +335,10 @@ namespace SytaNor.Sms.Tools.UI.Common
                         return;
                     }
                     break;
-                case (int)WM_NCLBUTTONUP:
-                case (int)WM_NCRBUTTONUP:
-                case (int)WM_NCMBUTTONUP:
-                case (int)WM_NCXBUTTONUP:
+                case WM_NCLBUTTONUP:
+                case WM_NCRBUTTONUP:
+                case WM_NCMBUTTONUP:
+                case WM_NCXBUTTONUP:
                     button = MouseButtons.None;
                     if ((m.Msg == WM_NCLBUTTONUP)) button = MouseButtons.Left;
                     else if ((m.Msg == WM_NCMBUTTONUP)) button = MouseButtons.Middle;
@@ -356,7 +356,7 @@ namespace SytaNor.Sms.Tools.UI.Common
                     }
                     break;
 
-                case (int)WM_WINDOWPOSCHANGED:
+                case WM_WINDOWPOSCHANGED:
                     // The state and bounds are captured before base processing, because base
                     // updates WindowState and Bounds from the new position.
                     FormWindowState previousState = this.WindowState;
