@@ -479,8 +479,8 @@ namespace SytaNor.Sms
                 result = ((int)migrationStatus).ToString();
                 if (migrationStatus == MigrationStatus.TRUE)
                 {
-                    bool binary = MigrationManager.VALVIVEXWorldNewAccount(inner.ConfigurationUser);
-                    result += "|" + (binary ? "1" : "0");
+                    bool newAccount = MigrationManager.VALVIVEXWorldNewAccount(inner.ConfigurationUser);
+                    result += "|" + (newAccount ? "1" : "0");
                 }
                 else
                 {

@@ -375,7 +375,7 @@ namespace SytaNor.Sms
         /// </summary>
         internal void CreateAdamPersistor(string connectionString, string lekarId)
         {
-            var persistor = (IPersistor) Type.GetType("SytaNorAdamPersistor.AdamPersistor, SytaNorAdamPersistor", true)
+            this._persistor = (IPersistor) Type.GetType("SytaNorAdamPersistor.AdamPersistor, SytaNorAdamPersistor", true)
                 .InvokeMember(
                     "Create",
                     BindingFlags.Static | BindingFlags.Public | BindingFlags.InvokeMethod,
@@ -383,15 +383,11 @@ namespace SytaNor.Sms
                     null,
                     new object[] {connectionString, lekarId}
                 );
-
-            this._persistor = persistor;
         }
 
         internal void CreateDefaultPersistor(SytaNorSQL sytaNorSQL)
         {
-            var persistor = new DefaultPersistor(sytaNorSQL);
-
-            this._persistor = persistor;
+            this._persistor = new DefaultPersistor(sytaNorSQL);
         }
 
         /// <summary>
@@ -400,7 +396,7 @@ namespace SytaNor.Sms
         /// </summary>
         internal void CreateDentistPersistor(string connectionString, Guid guid_zz)
         {
-            var persistor = (IPersistor) Type.GetType(
+            this._persistor = (IPersistor) Type.GetType(
                     "SytaNorDentistPersistor.DentistPersistor, SytaNorDentistPersistor", true)
                 .InvokeMember(
                     "Create",
@@ -409,8 +405,6 @@ namespace SytaNor.Sms
                     null,
                     new object[] {connectionString, guid_zz}
                 );
-
-            this._persistor = persistor;
         }
 
         /// <summary>
@@ -696,7 +690,7 @@ namespace SytaNor.Sms
                     if (sms != null)
                     {
                         status = new SmsStatus(StatusDeliverySms.DeliveryIcon.WAITING.ToString(),
-                            StatusDeliverySms.TextDescription(-1));
+                            StatusDeliverySms.TextDescription(StatusDeliverySms.NotDefined));
                     }
                 }
 
@@ -870,8 +864,8 @@ namespace SytaNor.Sms
                 if (smsIds.Count > 0)
                 {
                     var smsesArchivMap = new Dictionary<Guid, StoredSmsGridStub>();
-                    var postMasterIds = new List<Guid>();
-                    var postMasterIdsUniq = new HashSet<Guid>();
+                    var replySmsIds = new List<Guid>();
+                    var replySmsIdsUniq = new HashSet<Guid>();
                     // Ids are queried in chunks of 500 for the IN filter. For example, 1200 ids
                     // take three queries of 500, 500 and 200. Reply ids below are chunked the same
                     // way.
@@ -893,20 +887,20 @@ namespace SytaNor.Sms
                                 smsesArchivMap.Add(record.SmsId, record);
 
                                 if (record.ReplySmsId != Guid.Empty &&
-                                    postMasterIdsUniq.Add(record.ReplySmsId))
-                                    postMasterIds.Add(record.ReplySmsId);
+                                    replySmsIdsUniq.Add(record.ReplySmsId))
+                                    replySmsIds.Add(record.ReplySmsId);
                             }
                         }
                     }
 
                     var smsReplyRecordDatesMap = new Dictionary<Guid, DateTime>();
-                    for (int index = 0; index < postMasterIds.Count; index += 500)
+                    for (int index = 0; index < replySmsIds.Count; index += 500)
                     {
-                        var somePostMasterIds = postMasterIds.Skip(index).Take(500).ToArray();
+                        var replySmsIdBatch = replySmsIds.Skip(index).Take(500).ToArray();
                         var filtersDosle = new List<IFilter>
                            {
                                new SqlFilter(Enum.GetName(typeof(SytaNorSQL.EnumDosle), SytaNorSQL.EnumDosle.smsid),
-                               OperatorEnum.In, somePostMasterIds)
+                               OperatorEnum.In, replySmsIdBatch)
                            };
                         foreach (var record in this.GetPersistor().LoadDataFromDosle(IdProduct, Database,
                             IdAmbulance, filtersDosle.ToArray()))
@@ -1331,7 +1325,7 @@ namespace SytaNor.Sms
             // Autonomous mode also needs the number of DataItem elements to stay at or below the
             // user's MaxAutonomSms. Otherwise the caller falls back to the dialog path, so a batch
             // that is too large is shown to the user instead of being sent in the background.
-            if (maxCount > (this.ConfigurationUser as ConfigurationUser).MaxAutonomSms) {
+            if (maxCount > this.ConfigurationUser.MaxAutonomSms) {
                 MessageBox.Show("SMS nelze automaticky odeslat. Byl překročen jejich povolený počet pro odeslání na pozadí.",
                     "Autonomní's režim",
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
