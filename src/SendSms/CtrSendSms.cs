@@ -262,20 +262,19 @@ namespace SytaNor.Sms.SendSms
                         // stays in the grid.
                         if (messagesSmsInGrid[j].Text == messagesSmsInGrid[i].Text && messagesSmsInGrid[j].MobileTerm == messagesSmsInGrid[i].MobileTerm)
                         {
-                            bool exist = true;
-                            // The flag is named oddly: it is true when the row is not yet in the
-                            // delete list. This stops a row from being added twice when three or
-                            // more rows match.
+                            bool notYetListed = true;
+                            // This stops a row from being added twice to the delete list when
+                            // three or more rows match.
                             for (int k = 0; k < messagesToDelete.Count; k++)
                             {
                                 if (messagesToDelete[k].SmsId == messagesSmsInGrid[j].SmsId)
                                 {
-                                    exist = false;
+                                    notYetListed = false;
                                     break;
                                 }
                             }
 
-                            if (exist)
+                            if (notYetListed)
                             {
                                 messagesToDelete.Add(messagesSmsInGrid[j]);
                             }
@@ -2077,16 +2076,16 @@ namespace SytaNor.Sms.SendSms
         {
             lastSelectedRow = Guid.Empty;
             nextSelectedRow = Guid.Empty;
-            DataGridViewRow firstRow = null;
+            DataGridViewRow lastRow = null;
             DataGridViewRow nextRow = null;
 
             // LastRowMultiSelect returns the last selected row and the row after it. Either one
             // can be null, and its Id then stays Guid.Empty.
-            this.dataGridView.LastRowMultiSelect(out firstRow, out nextRow);
+            this.dataGridView.LastRowMultiSelect(out lastRow, out nextRow);
 
-            if (firstRow != null)
+            if (lastRow != null)
             {
-                lastSelectedRow = ((MessageSms)firstRow.DataBoundItem).SmsId;
+                lastSelectedRow = ((MessageSms)lastRow.DataBoundItem).SmsId;
             }
 
             if (nextRow != null)

@@ -78,8 +78,8 @@ namespace SytaNor.Sms.SendSms {
             if (this.smsId == Guid.Empty) {
                 this.smsId = Guid.NewGuid();
             }
-            bool allOk = false;
-            this.mobileTerm = ControlMobileTermStatic(this.mobileTerm, false, ref allOk);
+            bool hasError = false;
+            this.mobileTerm = ControlMobileTermStatic(this.mobileTerm, false, ref hasError);
         }
 
         /// <summary>
@@ -697,8 +697,8 @@ namespace SytaNor.Sms.SendSms {
             // Every assigned number passes through ControlMobileTermStatic with roaming off, so
             // the stored value may differ from the one assigned.
             set {
-                bool allOk = false;
-                this.mobileTerm = ControlMobileTermStatic(value, false, ref allOk);
+                bool hasError = false;
+                this.mobileTerm = ControlMobileTermStatic(value, false, ref hasError);
             }
         }
         #endregion
@@ -931,12 +931,9 @@ namespace SytaNor.Sms.SendSms {
         /// testuje platnost telefoního čísla podle jeho struktury
         /// </summary>
         public bool MobbileTermIsValid(bool roamingIsEnabled) {
-            bool allOk = false;
-            CommonSms.ControlMobileTermStatic(this.mobileTerm, roamingIsEnabled, ref allOk);
-            // The result is the negation of the flag filled by ControlMobileTermStatic, so the
-            // flag reads as "a problem was found". Dropping the ! would invert every validity
-            // check that uses this method.
-            return !allOk;
+            bool hasError = false;
+            CommonSms.ControlMobileTermStatic(this.mobileTerm, roamingIsEnabled, ref hasError);
+            return !hasError;
         }
         #endregion
 
