@@ -61,7 +61,7 @@ namespace SytaNor.Sms
         public static string CountSmsCharsStatic(string fullTextSms, bool diacriticsSupported)
         {
             int pocetZnaku = 0;
-            bool inUTF7 = false;
+            bool hasNonGsmChar = false;
 
             // These characters are sent as ESC plus a character, so each one takes two positions
             // in the 160-character limit.
@@ -74,7 +74,7 @@ namespace SytaNor.Sms
                 // diacritic.
                 if (znak > '~')
                 {
-                    inUTF7 = true;
+                    hasNonGsmChar = true;
                 }
                 pocetZnaku++;//o jeden prodlužuju i když ESC+znak
                 if (specialChars.Contains(znak))
@@ -84,7 +84,7 @@ namespace SytaNor.Sms
             }
             if (diacriticsSupported)
             {
-                if (inUTF7) //obsahuje znaky mimo GSM
+                if (hasNonGsmChar) //obsahuje znaky mimo GSM
                 {
                     // In Unicode mode escapes cost nothing extra, so the escape-inflated count is
                     // discarded. For example, 71 characters with one 'č' give "71/2*".

@@ -201,7 +201,7 @@ namespace SytaNor.Sms
             bool f_ok = true;
             try
             {
-                int xr = 0;
+                int arrayIndex = 0;
                 JArray messages = (JArray)responseJson.GetValue("messages");
                 foreach (JObject message in messages.Children<JObject>())
                 {
@@ -220,7 +220,7 @@ namespace SytaNor.Sms
 
                     foreach (MessageSms messageSms in messagesSms)
                     {
-                        if (messageSms.SendGroupIndex == sendGroupIndex && messageSms.SendArrayIndex == xr)
+                        if (messageSms.SendGroupIndex == sendGroupIndex && messageSms.SendArrayIndex == arrayIndex)
                         {
                             messageSms.SmsIdExternal = messageId;
                             messageSms.IdProvider = SmsProvider.O2;
@@ -240,7 +240,7 @@ namespace SytaNor.Sms
                     }
                     // The index advances for every reply entry, matched or not, so that later
                     // entries stay aligned with the array order.
-                    xr = xr + 1;
+                    arrayIndex = arrayIndex + 1;
                 }
             }
             catch

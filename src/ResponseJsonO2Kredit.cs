@@ -42,13 +42,13 @@ namespace SytaNor.Sms
                 DateTime? returnValue = null;
                 try
                 {
-                    Int32? min = null;
+                    Int32? previousValue = null;
                     JArray ja = responseJson.GetValue("creditHistory") as JArray;
                     foreach(JObject jo in ja.Children<JObject>())
                     {
                         JToken jt;
                         DateTime? kreditExpDate = null;
-                        Int32? value3 = null;
+                        Int32? creditValue = null;
 
                         if(jo.TryGetValue("date", out jt))
                         {
@@ -56,17 +56,17 @@ namespace SytaNor.Sms
                         }
                         if (jo.TryGetValue("value", out jt))
                         {
-                            value3 = (Int32)jt;
+                            creditValue = (Int32)jt;
                         }
 
-                        // The comparison is false while min is still null, so the first entry is
-                        // always taken.
-                        if (min > value3 && min != null && value3!=null)
+                        // The comparison is false while previousValue is still null, so the first
+                        // entry is always taken.
+                        if (previousValue > creditValue && previousValue != null && creditValue!=null)
                             break;
                         // For example, a date of 2020-03-10 gives 2021-03-11. A missing date
                         // throws here, and the catch returns whatever was found before it.
                         returnValue = kreditExpDate.Value.AddYears(1).AddDays(1);
-                        min = value3;
+                        previousValue = creditValue;
                     }
                 }
                 catch (Exception ex)

@@ -187,7 +187,7 @@ namespace SytaNor.Sms.General
                                             int sendAt = 0;
                                             // deliveredAt stays -1 only when the key is missing; a
                                             // key that is present but not an integer becomes 0.
-                                            // The status mapping gets the missing-key case as v1.
+                                            // The status mapping gets the missing-key case.
                                             int deliveredAt = -1;
                                             if (jo.TryGetValue("status", out jt))
                                             {
@@ -205,8 +205,8 @@ namespace SytaNor.Sms.General
                                                     deliveredAt = (int)jt;
                                                 }
                                             }
-                                            bool v1 = deliveredAt < 0;
-                                            int statusSms = ResponseJsonO2SmsList.GetStatusByServerText(status, v1);
+                                            bool deliveredAtMissing = deliveredAt < 0;
+                                            int statusSms = ResponseJsonO2SmsList.GetStatusByServerText(status, deliveredAtMissing);
                                             // Kind is Unspecified, which ConvertTimeFromUtc treats
                                             // as UTC.
                                             DateTime unixtimeStart = new DateTime(1970, 1, 1, 0, 0, 0);

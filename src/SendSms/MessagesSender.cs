@@ -61,34 +61,33 @@ namespace SytaNor.Sms.SendSms
                 }
                 if (sytaNorMain.ConfigurationUser.Configuration.Provider == SmsProvider.O2)
                 {
-                    // count is the 1-based batch number, not a message count. With 45 messages the
-                    // batches are 1, 2 and 3, holding 20, 20 and 5. The same number goes to
-                    // MessageSmsAdd and to the response parser so replies can be matched to their
-                    // batch.
-                    int count = 0;
+                    // The 1-based batch number. With 45 messages the batches are 1, 2 and 3,
+                    // holding 20, 20 and 5. The same number goes to MessageSmsAdd and to the
+                    // response parser so replies can be matched to their batch.
+                    int sendGroupIndex = 0;
                     // Messages added to the current batch; a new request object starts when this
                     // is 0.
                     int counter = 0;
                     // Total messages taken, used later to tell empty input from everything being
                     // rejected.
                     int selectedCount = 0;
-                    RequestJsonO2Sms smsXml = null;
-                    SenderJsonO2 senderXml = new SenderJsonO2(sytaNorMain.ConfigurationUser.Configuration.Url);
+                    RequestJsonO2Sms requestJson = null;
+                    SenderJsonO2 senderJson = new SenderJsonO2(sytaNorMain.ConfigurationUser.Configuration.Url);
                     for (int i = 0; i < smsToSend.Count; i++)
                     {
                         MessageSms sms = smsToSend[i];
 
                         if (counter == 0)
                         {
-                            smsXml = new RequestJsonO2Sms();
-                            count++;
+                            requestJson = new RequestJsonO2Sms();
+                            sendGroupIndex++;
                         }
                         // The footer is put on only while the message is added to the request. The
                         // original text is restored so the queued object keeps its text without
                         // the footer.
                         string textX = sms.Text;
                         sms.Text = sms.TextWithFooter(sytaNorMain.ConfigurationUser);
-                        smsXml.MessageSmsAdd(sms, count, sytaNorMain.ConfigurationUser);
+                        requestJson.MessageSmsAdd(sms, sendGroupIndex, sytaNorMain.ConfigurationUser);
                         sms.Text = textX;
                         counter++;
                         selectedCount++;
@@ -100,13 +99,13 @@ namespace SytaNor.Sms.SendSms
                             {
                                 counter = 0;
                                 TraceHelper.WriteLine(null, "", "MessageSender", "Send Json");
-                                Newtonsoft.Json.Linq.JArray smsJson = smsXml.GetSmsJson();
-                                if (senderXml.SendSms(sytaNorMain.ConfigurationUser.Configuration.Login, sytaNorMain.ConfigurationUser.Configuration.Password, smsJson))
+                                Newtonsoft.Json.Linq.JArray smsJson = requestJson.GetSmsJson();
+                                if (senderJson.SendSms(sytaNorMain.ConfigurationUser.Configuration.Login, sytaNorMain.ConfigurationUser.Configuration.Password, smsJson))
                                 {
-                                    ResponseJsonO2Sms responseXml = new ResponseJsonO2Sms(senderXml.ResponseFromServerJson);
+                                    ResponseJsonO2Sms responseJson = new ResponseJsonO2Sms(senderJson.ResponseFromServerJson);
                                     // The response sets ResponseStatusServer on the matching
                                     // messages in the whole list, which the loop below reads.
-                                    responseXml.MessagesSmsJson(smsToSend, count, inAutonomMode);
+                                    responseJson.MessagesSmsJson(smsToSend, sendGroupIndex, inAutonomMode);
                                 }
                                 else
                                 {
