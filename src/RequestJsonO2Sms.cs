@@ -93,16 +93,13 @@ namespace SytaNor.Sms
                     DateTime sendPlanDate = messageSms.ValidFrom.Date.Add(configurationUser.Configuration.SendTimePlanSms);
                     DateTime sendPlanDateGmtZulu = TimeZoneInfo.ConvertTimeToUtc(sendPlanDate);
                     DateTime netUnixStart = new DateTime(1970, 1, 1, 0, 0, 0);
-                    string time = Convert.ToString(Convert.ToInt64(((TimeSpan)(sendPlanDateGmtZulu - netUnixStart)).TotalSeconds));
+                    string time = Convert.ToString(Convert.ToInt64((sendPlanDateGmtZulu - netUnixStart).TotalSeconds));
                     smsO2.sendAt = time;
                     messageSms.SendPlan = sendPlanDate;
                 }
                 else  // nenaplanovano, presuneme casove razitko na ted
                 {
                     DateTime sendPlanDate = System.DateTime.Now;
-                    DateTime sendPlanDateGmtZulu = TimeZoneInfo.ConvertTimeToUtc(sendPlanDate);
-                    DateTime netUnixStart = new DateTime(1970, 1, 1, 0, 0, 0);
-                    string time = Convert.ToString(Convert.ToInt64(((TimeSpan)(sendPlanDateGmtZulu - netUnixStart)).TotalSeconds));
                     smsO2.sendAt = "";
                     messageSms.SendPlan = sendPlanDate;
                 }
