@@ -111,17 +111,17 @@ namespace SytaNor.Sms.ReceiveSms {
         // Any index other than 1, including -1 when nothing is selected, reads as JEN_PAC.
         FilterPacOptions fpo = FilterPacOptions.JEN_PAC;
         
-        if (cmbFilterPac.SelectedIndex == 1) {
+        if (cmbFilterPac.SelectedIndex == (int)FilterPacOptions.VSICHNI) {
           fpo = FilterPacOptions.VSICHNI;
         }
 
         return fpo;
       }
       set {
-        int i = 0;
+        int i = (int)FilterPacOptions.JEN_PAC;
 
         // Every value other than VSICHNI selects index 0.
-        if      (value == FilterPacOptions.VSICHNI) { i = 1; }
+        if      (value == FilterPacOptions.VSICHNI) { i = (int)FilterPacOptions.VSICHNI; }
 
         cmbFilterPac.SelectedIndex = i;
       }

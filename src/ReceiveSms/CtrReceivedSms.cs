@@ -133,10 +133,10 @@ namespace SytaNor.Sms.ReceiveSms
                   }
                }
 
-               XmlNode xmlMessage = xmlApplication.SelectSingleNode("/Sms/PrivateFilter");
-               if (xmlMessage != null)
+               XmlNode xmlPrivateFilter = xmlApplication.SelectSingleNode("/Sms/PrivateFilter");
+               if (xmlPrivateFilter != null)
                {
-                  XmlAttribute attr = xmlMessage.Attributes["IdPac"];
+                  XmlAttribute attr = xmlPrivateFilter.Attributes["IdPac"];
                   if (attr != null && !string.IsNullOrEmpty(attr.Value.Trim()))
                   {
                      applicationFilter = new ApplicationFilter();
@@ -570,7 +570,7 @@ namespace SytaNor.Sms.ReceiveSms
             // Sender data comes from the NewSms node of the loaded collection. Missing or
             // unparsable values stay 0 and empty.
             int IdUser = 0;
-            string IdUserStr = "";
+            string NameUserStr = "";
             if (xnUserLogin != null)
             {
                int.TryParse(((XmlElement)xnUserLogin).GetAttribute("IdUser").Trim(), out IdUser);
@@ -578,10 +578,10 @@ namespace SytaNor.Sms.ReceiveSms
             string NameUser = "";
             if (xnUserLogin != null)
             {
-               IdUserStr = "" + ((XmlElement)xnUserLogin).GetAttribute("NameUser");
-               if (!string.IsNullOrEmpty(IdUserStr))
+               NameUserStr = "" + ((XmlElement)xnUserLogin).GetAttribute("NameUser");
+               if (!string.IsNullOrEmpty(NameUserStr))
                {
-                  NameUser = IdUserStr.Trim();
+                  NameUser = NameUserStr.Trim();
                }
             }
 
@@ -649,7 +649,7 @@ namespace SytaNor.Sms.ReceiveSms
                   // because list_changed is not in a virtual mode when using stuffing
                   // deletion itself, simply ensures deletion until evnt changed fires
 
-                  bool toBuffer = receivedSmsGridStubCollums.RaiseListChangedEvents;
+                  bool oldRaiseListChangedEvents = receivedSmsGridStubCollums.RaiseListChangedEvents;
                   foreach (DataGridViewRow dr in this.dataGridView.SelectedRows)
                   {
                      ReceivedSmsGridStub DeletedSms = (ReceivedSmsGridStub)dr.DataBoundItem;
@@ -665,10 +665,10 @@ namespace SytaNor.Sms.ReceiveSms
                         receivedSmsGridStubCollums.Remove(DeletedSms);
                      }
                   }
-                  if (toBuffer != receivedSmsGridStubCollums.RaiseListChangedEvents)
+                  if (oldRaiseListChangedEvents != receivedSmsGridStubCollums.RaiseListChangedEvents)
                   {
                      // refreshing the binded grid if it was buffered
-                     receivedSmsGridStubCollums.RaiseListChangedEvents = toBuffer;
+                     receivedSmsGridStubCollums.RaiseListChangedEvents = oldRaiseListChangedEvents;
                      receivedSmsGridStubCollums.ResetBindings();
                   }
                }
@@ -794,21 +794,20 @@ namespace SytaNor.Sms.ReceiveSms
          // The grid is hidden during the reload so clearing and refilling the list does not
          // repaint it row by row.
          dataGridView.Visible = false;
-         var sortlist = receivedSmsGridStubCollums.Sort;
          receivedSmsGridStubCollums.Clear();
 
          if (sytaNorMain.GetPersistorIsReady())
          {
             try
             {
-               List<IFilter> sqlFilterOr = new List<IFilter>();
+               List<IFilter> sqlFilters = new List<IFilter>();
                SqlFilter sqlFilt;
 
                // v ramci uzivatelu si ctu jen jeho
                if (sytaNorMain.ConfigurationProduct.User != LocalizerName.USER_ADMIN)
                {
                   sqlFilt = new SqlFilter(Tools.SytaNorSQL.EnumDosle.serverusername.ToString(), OperatorEnum.Equal, sytaNorMain.ConfigurationUser.Configuration.Login.Trim());
-                  sqlFilterOr.Add(sqlFilt);
+                  sqlFilters.Add(sqlFilt);
                }
                // jen pacient
                if (ctrFilterSet.FilterPacOption == CtrReceiveUserFilter.FilterPacOptions.JEN_PAC)
@@ -816,52 +815,50 @@ namespace SytaNor.Sms.ReceiveSms
                   if (applicationFilter != null && applicationFilter.IdPacIsSet())
                   {
                      sqlFilt = new SqlFilter(Tools.SytaNorSQL.EnumDosle.idpac.ToString(), OperatorEnum.Equal, applicationFilter.IdPac());
-                     sqlFilterOr.Add(sqlFilt);
+                     sqlFilters.Add(sqlFilt);
                   }
                }
                // MobileOriginate Filtr
                if (ctrFilterSet.MobileOriginateChecked)
                {
                   sqlFilt = new SqlFilter(Tools.SytaNorSQL.EnumDosle.mobileoriginate.ToString(), OperatorEnum.Like, ctrFilterSet.MobileOriginate);
-                  sqlFilterOr.Add(sqlFilt);
+                  sqlFilters.Add(sqlFilt);
                }
                // jen viditelne
                if (!ctrFilterSet.DeletedIncChecked)
                {
                   sqlFilt = new SqlFilter(Tools.SytaNorSQL.EnumDosle.deleted.ToString(), OperatorEnum.IsFalse, null, true);
-                  sqlFilterOr.Add(sqlFilt);
+                  sqlFilters.Add(sqlFilt);
                }
                // obdobi
                if (ctrFilterSet.FilterRecPeriodVisibility)
                {
                   sqlFilt = new SqlFilter(Tools.SytaNorSQL.EnumDosle.receivetimekonzulta.ToString(), OperatorEnum.GreaterEqual, ctrFilterSet.PeriodFrom.Date);
-                  sqlFilterOr.Add(sqlFilt);
+                  sqlFilters.Add(sqlFilt);
                   // Adds one day to the end date so that messages received at any time on the last
                   // day fall inside the range.
                   sqlFilt = new SqlFilter(Tools.SytaNorSQL.EnumDosle.receivetimekonzulta.ToString(), OperatorEnum.LessEqual, ctrFilterSet.PeriodTo.Date.AddDays(1));
-                  sqlFilterOr.Add(sqlFilt);
+                  sqlFilters.Add(sqlFilt);
                }
 
                sytaNorMain.GetPersistor().LoadDataFromDosle(
                   sytaNorMain.ConfigurationProduct.IdProduct.Trim().ToUpper(),
                   sytaNorMain.ConfigurationProduct.IdDatabase,
                   sytaNorMain.ConfigurationProduct.IdAmbulance.Trim().ToUpper(),
-                   sqlFilterOr.ToArray()).ForEach(X =>
+                   sqlFilters.ToArray()).ForEach(X =>
                    {
                       // filtry konkatenacni
-                      bool ok = false;
+                      bool excluded = false;
                       // A row is dropped when its patient name, upper-cased with null treated as
-                      // empty, does not contain the typed name, so "ok" marks exclusion rather
-                      // than acceptance. The typed name is compared as given and is not
-                      // upper-cased here, so a lower-case entry matches nothing.
-                      if (!ok && ctrFilterSet.NamePacChecked)
+                      // empty, does not contain the typed name, which the filter gives upper-cased.
+                      if (!excluded && ctrFilterSet.NamePacChecked)
                       {
                          if (!(X.NamePac ?? string.Empty).ToUpper().Contains(ctrFilterSet.NamePac))
                          {
-                            ok = true;
+                            excluded = true;
                          }
                       }
-                      if (!ok)
+                      if (!excluded)
                       {
                          receivedSmsGridStubCollums.Add(X);
                       }

@@ -196,9 +196,9 @@ namespace SytaNor.Sms.ReceiveSms
             }
             this.text = text.Trim();
             this.smsIdKonzulta = smsIdKonz.Trim();
-            // Messages filled through this path are always tagged with provider id 2.
+            // Messages filled through this path are always tagged with the O2 provider.
             // FillFromKonzulta leaves idProvider unchanged.
-            this.idProvider = 2;
+            this.idProvider = (int)SmsProvider.O2;
             this.receiveTimeKonzulta = receiveTime;
             this.mobileTerminate = mobileTerminate.Trim();
             viewed = EnumVieved.No;
@@ -394,9 +394,9 @@ namespace SytaNor.Sms.ReceiveSms
             String[] arrColNames = new String[]{ Tools.SytaNorSQL.EnumDosle.smsid.ToString(),
                                                              Tools.SytaNorSQL.EnumDosle.viewed.ToString()
                                                             };
-            // Only the smsid key and viewed are supplied, and viewed is set to 1.
+            // Only the smsid key and viewed are supplied, and viewed is set to Yes.
             Object[] arrValues = new Object[]{smsId,
-                                                        1
+                                                        (int)EnumVieved.Yes
                                                     };
             sytaNorSQL.SetRecord(Tools.SytaNorSQL.EnumTable.dosle.ToString(), arrColNames, arrValues);
         }

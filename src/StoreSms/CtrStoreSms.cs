@@ -595,7 +595,7 @@ namespace SytaNor.Sms.StoreSms
             try
             {
                 List<SmsDeliveredStatus> listSmsStatusReaded = new List<SmsDeliveredStatus>();
-                List<Guid> listSmsDeleted = new List<Guid>();
+                List<Guid> deactivatedSms = new List<Guid>();
 
                 // je to potreba, protoze nekdy se poleta exc grid internal error snad pri smazani, ktere nastane behem prochazeni
                 while (true)
@@ -632,7 +632,7 @@ namespace SytaNor.Sms.StoreSms
                                         // are not queried. Further down they get status code 100
                                         // with no timestamp.
                                         if (smsStub.DateTimeServer < DateTime.Now.AddDays(-90))
-                                            listSmsDeleted.Add(smsStub.SmsId);
+                                            deactivatedSms.Add(smsStub.SmsId);
                                     }
                                     else
                                     {
@@ -711,7 +711,7 @@ namespace SytaNor.Sms.StoreSms
                                 {
                                     // Messages in the over-90-days list get a fixed status without
                                     // any call to the provider.
-                                    if (listSmsDeleted.Contains(sendSmsId))
+                                    if (deactivatedSms.Contains(sendSmsId))
                                     {
                                         // je starsi 90 dni a je podstatne ze je sms neodeslana = davam sms do stavu NoSend nastavuji stav SmsOut jako nedefinovany, requestXML to vyradi
                                         int statusCode = 100;
