@@ -328,7 +328,7 @@ namespace SytaNor.Sms.PhraseDictionary
 					string columnInfo = null;
 					if (gridColumnInfo != null && gridColumnInfo.Count > 0)
 					{
-						columnInfo = ((IXmlPersist)new XmlPersistor<ColumnInfoCol>(gridColumnInfo)).ToXml();
+						columnInfo = new XmlPersistor<ColumnInfoCol>(gridColumnInfo).ToXml();
 					}
 
 					w[_PHRASES_COLUMN_INFO_KEY] = columnInfo;

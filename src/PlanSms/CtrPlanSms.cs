@@ -396,7 +396,7 @@ namespace SytaNor.Sms.PlanSms
                     GridSupport.ColumnInfoCol infoCol = this.dataGridView.GetColumnInfo();
                     string colXmlValue = null;
                     if (infoCol != null && infoCol.Count > 0)
-                        colXmlValue = ((IXmlPersist)new XmlPersistor<GridSupport.ColumnInfoCol>(infoCol)).ToXml();
+                        colXmlValue = new XmlPersistor<GridSupport.ColumnInfoCol>(infoCol).ToXml();
 
                     w[_PLANSMS_COLUMN_INFO_KEY] = colXmlValue;
                     w[_PLANSMS_COLUMN_SCALING_FACTOR] = ConversionHelper.ToString(UIHelper.FormScalingFactor);

@@ -2112,7 +2112,7 @@ namespace SytaNor.Sms.SendSms
                     GridSupport.ColumnInfoCol infoCol = this.dataGridView.GetColumnInfo();
                     string colXmlValue = null;
                     if (infoCol != null && infoCol.Count > 0)
-                        colXmlValue = ((IXmlPersist)new XmlPersistor<GridSupport.ColumnInfoCol>(infoCol)).ToXml();
+                        colXmlValue = new XmlPersistor<GridSupport.ColumnInfoCol>(infoCol).ToXml();
 
                     w[_SENDSMS_COLUMN_INFO_KEY] = colXmlValue;
                     w[_SENDSMS_COLUMN_SCALING_FACTOR] = ConversionHelper.ToString(UIHelper.FormScalingFactor);

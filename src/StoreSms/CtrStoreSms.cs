@@ -1189,7 +1189,7 @@ namespace SytaNor.Sms.StoreSms
                     if (gridColumnInfo != null && gridColumnInfo.Count > 0)
                     {
                         // When the grid has no column info, null is stored under the key.
-                        columnInfo = ((IXmlPersist)new XmlPersistor<ColumnInfoCol>(gridColumnInfo)).ToXml();
+                        columnInfo = new XmlPersistor<ColumnInfoCol>(gridColumnInfo).ToXml();
                     }
 
                     w[_STORESMS_COLUMN_INFO_KEY] = columnInfo;

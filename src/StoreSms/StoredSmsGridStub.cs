@@ -76,11 +76,7 @@ namespace SytaNor.Sms.StoreSms
                 if (colName.ToUpper() == SytaNorSQL.EnumArchiv.datetimeserver.ToString().ToUpper())
                     DateTime.TryParse(values[i].ToString().Trim(), out this.dateTimeServer);
                 if (colName.ToUpper() == SytaNorSQL.EnumArchiv.sendplan.ToString().ToUpper())
-                {
-                    DateTime x = DateTime.MinValue;
-                    DateTime.TryParse(values[i].ToString().Trim(), out x);
-                    this.sendPlan = x;
-                }
+                    DateTime.TryParse(values[i].ToString().Trim(), out this.sendPlan);
                 // Null becomes an empty string here, while most other text columns call ToString
                 // directly and would throw on null.
                 if (colName.ToUpper() == SytaNorSQL.EnumArchiv.smsidexternal.ToString().ToUpper())
