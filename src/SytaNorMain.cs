@@ -217,6 +217,9 @@ namespace SytaNor.Sms
 
         public Int32 CountSMSToSend(Boolean allAccounts, Boolean allUsers, Int32 idUser)
         {
+            if (this.GetPersistorIsReady())
+                this.GetPersistor().LoadFromConfigSms(this.configurationUser);
+
             var smsCounter = new SmsCounter {SytaNorMain = this};
             return smsCounter.CountSMSToSend(allAccounts, allUsers, idUser);
         }
@@ -1125,10 +1128,10 @@ namespace SytaNor.Sms
                         "SendOrViewSMS, param. inputXml");
                 }
 
-                // AutonomModeRequired is called twice on the same document, here and before the
-                // send. Each call can show its own warning box, so a refused request shows the
-                // warning twice.
-                if (this.AutonomModeRequired(mode, inputDoc)) {
+                // AutonomModeRequired is asked once, so a refused request shows its warning once;
+                // the answer also decides the send below.
+                var autonomMode = this.AutonomModeRequired(mode, inputDoc);
+                if (autonomMode) {
                     if (!this.configurationUser.Configuration.Valid(out message)) {
                         TraceHelper.WriteLine(this, "x-", "sendOrViewSMS",
                             string.Format("invalid configuration user in autonom mode: {0}", message));
@@ -1164,7 +1167,7 @@ namespace SytaNor.Sms
                 }
 
 
-                if (this.AutonomModeRequired(mode, inputDoc)) {
+                if (autonomMode) {
                     var autonomSendSms = new AutonomSendSms();
                     autonomSendSms.SytaNorMain = this;
                     autonomSendSms.DlgOwnerHandle = dlgOwnerHandle;

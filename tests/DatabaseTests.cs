@@ -81,10 +81,12 @@ namespace SytaNor.Sms.Tests
             Assert.Equal(new[] { "Lékař" }, this.persistor.GetUserListFromArchiv("demo"));
         }
 
-        [Fact]
-        public void ReceivedSmsGetsThePatientAnswersTheArchivedSmsAndTurnsViewed()
+        [Theory]
+        [InlineData("Jan", "Novák Jan")]
+        [InlineData("", "Novák")]
+        public void ReceivedSmsGetsThePatientAnswersTheArchivedSmsAndTurnsViewed(string forename, string name)
         {
-            MessageSms sent = Sms("Přijdete zítra?");
+            var sent = new MessageSms(3, "Lékař", 7, "111", forename, "Novák", "601123456", "Přijdete zítra?");
             this.persistor.SaveToArchiv(false, sent, "demo", P, Db, A);
             var received = new ReceivedSms();
             received.FillFromO2("00420601123456", "Ano, přijdu", "ext-1", DateTime.Now.AddMinutes(1), "900", SmsEnviroment.CZ);
@@ -92,7 +94,7 @@ namespace SytaNor.Sms.Tests
 
             this.persistor.SaveToDosle(received);
 
-            Assert.Equal("Novák Jan", this.persistor.LoadDataFromDosle(received.SmsId).NamePac);
+            Assert.Equal(name, this.persistor.LoadDataFromDosle(received.SmsId).NamePac);
             Assert.Equal(received.SmsId, this.persistor.LoadDataFromArchiv(sent.SmsId).ReplySmsId);
             Assert.Equal(ReceivedSms.EnumReceivedSmsResult.Positive, this.persistor.LoadDataFromArchiv(sent.SmsId).ReplySmsResult);
             IFilter[] unread = { new SqlFilter(SytaNorSQL.EnumDosle.viewed.ToString(), OperatorEnum.Equal, (int)EnumVieved.No) };

@@ -31,19 +31,25 @@ namespace SytaNor.Sms.Tests
             When(IsMessageBox, f => f.DialogResult = answer);
         }
 
-        /// <summary>Runs the job with every message box shown meanwhile answered.</summary>
-        internal static void Answering(DialogResult answer, Action job)
+        /// <summary>Runs the job with every message box shown meanwhile answered; returns their texts in order.</summary>
+        internal static List<string> Answering(DialogResult answer, Action job)
         {
+            var texts = new List<string>();
             using (var timer = new Timer { Interval = 50 })
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(IsMessageBox).ToList())
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => IsMessageBox(f) && f.DialogResult == DialogResult.None).ToList())
+                    {
+                        // Mono's message box keeps its text in this field.
+                        texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
                         box.DialogResult = answer;
+                    }
                 };
                 timer.Start();
                 job();
             }
+            return texts;
         }
 
         private static bool IsMessageBox(Form form)

@@ -55,6 +55,12 @@ namespace SytaNor.Sms.Tests
             main.ConfigurationUser.SmsFromEbooking = false;
             Assert.Empty(main.GetSchedulledMessages(out count, true, DateTime.Now, DateTime.Now, false));
             Assert.Equal(0, count);
+
+            // The count of SMS to send takes the saved switch: the queued SMS and today's booking SMS.
+            main.ConfigurationUser.SmsFromEbooking = true;
+            main.GetPersistor().SaveToConfigSms(main.ConfigurationUser);
+            main.ConfigurationUser.SmsFromEbooking = false;
+            Assert.Equal(2, main.CountSMSToSend(true, true, 0));
             main.Dispose();
         }
     }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -59,11 +61,11 @@ namespace SytaNor.Sms.Tests
 
         /// <summary>
         /// Runs a job that opens a form of the type, doing the action on it once it is shown, then closing it; every
-        /// message box is answered Yes.
+        /// message box is answered Yes; returns the texts of the message boxes.
         /// </summary>
-        private static void WithForm<T>(Action<T> action, Action job) where T : Form
+        private static List<string> WithForm<T>(Action<T> action, Action job) where T : Form
         {
-            Dialogs.Answering(DialogResult.Yes, () =>
+            return Dialogs.Answering(DialogResult.Yes, () =>
             {
                 Dialogs.WhenShown<T>(form => { action(form); form.Close(); });
                 job();
@@ -78,13 +80,22 @@ namespace SytaNor.Sms.Tests
         /// <summary>The send screen reads the credit in the background; O2 sends wait for it.</summary>
         private static void WaitForCredit(Control sendScreen)
         {
-            var credit = (SendSms.CtrKredit)sendScreen.GetType().GetField("ctrKredit", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(sendScreen);
+            var reader = (BackgroundWorker)sendScreen.GetType().GetField("creditReader", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(sendScreen);
             DateTime end = DateTime.Now.AddSeconds(10);
-            while (credit.SmsKredit < 0 && DateTime.Now < end)
+            while (reader.IsBusy && DateTime.Now < end)
             {
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
+        }
+
+        /// <summary>Loads the screen with its filter on the given text and returns the number of rows.</summary>
+        private static int Filtered(Control screen, string filter, string text)
+        {
+            Dialogs.Find<CheckBox>(screen, "chb" + filter).Checked = true;
+            Dialogs.Find<TextBox>(screen, "txt" + filter).Text = text;
+            Dialogs.Find<Button>(screen, "btnLoad").PerformClick();
+            return Dialogs.Find<DataGridView>(screen, "dataGridView").RowCount;
         }
 
         private void WaitForDelivery(Starter starter)
@@ -125,6 +136,10 @@ namespace SytaNor.Sms.Tests
             Guid id = Guid.NewGuid();
             using (Starter starter = this.Start())
             {
+                // Past the maximum (none before the settings) the request is refused with one warning, and the dialog opens.
+                List<string> refused = WithForm<MainFrm.MainFrm>(main => { }, () => starter.SendSMS(0, Xml(SendInput(true, Guid.NewGuid())), new MemoryStream()));
+                Assert.Single(refused, text => text.StartsWith("SMS nelze automaticky odeslat."));
+
                 // The settings dialog allows autonomous sending of up to 5 SMS.
                 WithForm<ConfigFrm>(f => { ((NumericUpDown)f.Controls.Find("numMaxAutonomSms", true)[0]).Value = 5; f.DialogResult = DialogResult.OK; }, () => starter.ShowConfigDialog(0));
                 var result = new MemoryStream();
@@ -148,12 +163,44 @@ namespace SytaNor.Sms.Tests
             using (Starter starter = this.Start())
             {
                 var result = new MemoryStream();
-                WithForm<MainFrm.MainFrm>(main => { WaitForCredit(main.CtrSendSms); Click(main.CtrSendSms, "btnOdesli_Click"); }, () => starter.SendSMS(0, Xml(SendInput(false, sent)), result));
+                var found = new List<int>();
+                WithForm<MainFrm.MainFrm>(main =>
+                {
+                    WaitForCredit(main.CtrSendSms);
+                    Click(main.CtrSendSms, "btnOdesli_Click");
+
+                    // The archive's and the received screen's filters match typed words with the spaces between them.
+                    Dialogs.Find<Button>(main.CtrSendSms, "btnZalozkaOdeslane").PerformClick();
+                    found.Add(Filtered(main.CtrStoreSms, "NameTerm", "novák jan"));
+                    found.Add(Filtered(main.CtrStoreSms, "TextSms", "v 8:00"));
+                    var reply = new ReceiveSms.ReceivedSms();
+                    reply.FillFromO2("00420601123456", "Ano", "o2-1", DateTime.Now, "", SmsEnviroment.CZ);
+                    reply.FillKeys("demo", "AMICUS", Db, "12");
+                    Inner(starter).GetPersistor().SaveToDosle(reply);
+                    Dialogs.Find<Button>(main.CtrStoreSms, "btnZalozkaPrijate").PerformClick();
+                    found.Add(Filtered(main.CtrReceivedSms, "NamePac", "novák jan"));
+                }, () => starter.SendSMS(0, Xml(SendInput(false, sent)), result));
                 Assert.NotNull(Load(result).SelectSingleNode("/Sms/DataArray/DataItem[@SmsId='" + sent + "']"));
+                Assert.Equal(new[] { 1, 1, 1 }, found);
 
                 // The archive opened by ViewSMS deletes the selected SMS.
                 WithForm<MainFrm.MainFrm>(main => Click(main.CtrStoreSms, "btnVymaz_Click"), () => starter.ViewSMS(0, Xml("<Sms><View SmsId='" + sent + "'/></Sms>")));
                 Assert.Equal("DELETED", starter.GetSmsStatus(sent.ToString()).Split('|')[0]);
+            }
+        }
+
+        [Fact]
+        public void CreditThatCannotBeReadStopsTheSend()
+        {
+            Guid id = Guid.NewGuid();
+            using (Starter starter = this.Start())
+            {
+                // The gateway refuses the password, so the credit reads "---".
+                starter.ConfigXML = starter.ConfigXML.Replace("demo-heslo", "jine-heslo");
+                var result = new MemoryStream();
+                List<string> messages = WithForm<MainFrm.MainFrm>(main => { WaitForCredit(main.CtrSendSms); Click(main.CtrSendSms, "btnOdesli_Click"); }, () => starter.SendSMS(0, Xml(SendInput(false, id)), result));
+                Assert.Contains(Localizer.Message("WARNING_CREDIT_AMOUNT_NOT_AVAILABLE"), messages);
+                Assert.Null(Load(result).SelectSingleNode("/Sms/DataArray/DataItem[@SmsId='" + id + "']"));
             }
         }
 
@@ -165,10 +212,10 @@ namespace SytaNor.Sms.Tests
                 starter.ConfigXML = starter.ConfigXML.Replace("<Footer></Footer>", "<Footer>MUDr. Novák</Footer>");
                 int rows = 0;
                 string text = null;
-                WithForm<MainFrm.MainFrm>(main =>
+                List<string> messages = WithForm<MainFrm.MainFrm>(main =>
                 {
                     Dialogs.Find<Button>(main.CtrSendSms, "btnPridej").PerformClick();
-                    var editor = Dialogs.Find<Control>(main.CtrSendSms, "ctrEditSmsDetail");
+                    var editor = Dialogs.Find<SendSms.CtrEditSmsDetail>(main.CtrSendSms, "ctrEditSmsDetail");
                     Dialogs.Find<TextBox>(editor, "txtMobileTerm").Text = "603345678";
                     Control box = Dialogs.Find<Panel>(editor, "pnlText").Controls[0];
                     box.Text = "Nová zpráva";
@@ -177,10 +224,18 @@ namespace SytaNor.Sms.Tests
                     text = box.Text;
                     Dialogs.Find<Button>(main.CtrSendSms, "btnUloz").PerformClick();
                     rows = Dialogs.Rows(main.CtrSendSms).Count;
+
+                    // One SMS valid from next month is saved, but the grid's filter hides it.
+                    Dialogs.Find<Button>(main.CtrSendSms, "btnPridej").PerformClick();
+                    Dialogs.Find<TextBox>(editor, "txtMobileTerm").Text = "603345678";
+                    Dialogs.Find<Panel>(editor, "pnlText").Controls[0].Text = "Kontrola";
+                    editor.ValidFrom = DateTime.Today.AddMonths(1);
+                    Dialogs.Find<Button>(main.CtrSendSms, "btnUloz").PerformClick();
                 }, () => starter.SendSMS(0, Xml(SendInput(false, Guid.NewGuid())), new MemoryStream()));
                 Assert.Equal("Nová zpráva", text);
                 Assert.Equal(2, rows);
-                Assert.Equal(2, starter.CountSMSToSend(true, true));
+                Assert.Equal(new[] { Localizer.Message("WARNING_HIDDEN_SMS_ONE") }, messages);
+                Assert.Equal(3, starter.CountSMSToSend(true, true));
             }
         }
 

@@ -147,7 +147,7 @@ namespace SytaNor.Sms.ReceiveSms {
     }
     internal string NamePac {
       get { 
-        return txtNamePac.Text.Replace(" ", "").Trim().ToUpper(); 
+        return txtNamePac.Text.Trim().ToUpper(); 
       }
     }
 

@@ -144,9 +144,8 @@ namespace SytaNor.Sms.ReceiveSms
             {
                 StringBuilder sbResult = new StringBuilder();
                 sbResult.Append(surnamePac);
-                // The separator is added only when at least one part is non-empty. For example,
-                // surname "Novak" and forename "" give "Novak " with a trailing space.
-                if (surnamePac.Length > 0 || forenamePac.Length > 0) sbResult.Append(' ');
+                // The separator is added only when both parts are non-empty.
+                if (surnamePac.Length > 0 && forenamePac.Length > 0) sbResult.Append(' ');
                 sbResult.Append(forenamePac);
                 return sbResult.ToString();
             }

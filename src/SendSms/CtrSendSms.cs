@@ -1801,8 +1801,8 @@ namespace SytaNor.Sms.SendSms
                             string kredit = ((string[])e.Result)[0];
                             int kreditCount;
                             // If the credit cannot be read as a number, such as "---", the value
-                            // becomes 0. The send check then treats it as no credit.
-                            ctrKredit.SmsKredit = int.TryParse(kredit, out kreditCount) ? kreditCount : 0;
+                            // becomes -1, not available, and the send check refuses to send.
+                            ctrKredit.SmsKredit = int.TryParse(kredit, out kreditCount) ? kreditCount : -1;
                             ctrKredit.TextKredit = Localizer.Control("O2_CREDIT_INFO", kredit);
                             // The credit expiry date is shown only in the CZ environment.
                             if (((string[])e.Result)[4] == SmsEnviroment.CZ.ToString())

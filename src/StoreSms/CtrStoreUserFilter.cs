@@ -140,9 +140,8 @@ namespace SytaNor.Sms.StoreSms
         {
             get
             {
-                // Spaces are removed inside the text as well as at its ends, so "jan novak"
-                // becomes "JANNOVAK".
-                return txtNameTerm.Text.Replace(" ", "").Trim().ToUpper(); 
+                // Spaces are removed at the ends only, so " jan novak " becomes "JAN NOVAK".
+                return txtNameTerm.Text.Trim().ToUpper(); 
             }
         }
 
@@ -158,8 +157,8 @@ namespace SytaNor.Sms.StoreSms
         {
             get
             {
-                // Spaces are removed inside the text as well as at its ends.
-                return txtTextSms.Text.Replace(" ", "").Trim().ToUpper();
+                // Spaces are removed at the ends only.
+                return txtTextSms.Text.Trim().ToUpper();
             }
         }
 

@@ -289,9 +289,9 @@ namespace SytaNor.Sms.UI
         public static void ShowSmsZmiziMessageBox(int pocet)
         {
             string message;
-            // A count of 0 selects the single-message warning; any other value selects the general
+            // A count of 1 selects the single-message warning; any other value selects the general
             // one.
-            if (pocet == 0) message = Localizer.Message("WARNING_HIDDEN_SMS_ONE");
+            if (pocet == 1) message = Localizer.Message("WARNING_HIDDEN_SMS_ONE");
             else message = Localizer.Message("WARNING_HIDDEN_SMS_ANY");
             MessageBox.Show(message, "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         }
