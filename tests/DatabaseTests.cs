@@ -82,21 +82,21 @@ namespace SytaNor.Sms.Tests
         }
 
         [Theory]
-        [InlineData("Jan", "Novák Jan")]
-        [InlineData("", "Novák")]
-        public void ReceivedSmsGetsThePatientAnswersTheArchivedSmsAndTurnsViewed(string forename, string name)
+        [InlineData("Jan", "Novák Jan", "Ano, přijdu", ReceivedSms.EnumReceivedSmsResult.Positive)]
+        [InlineData("", "Novák", "Dobrý den, omlouvám se, jsem nemocná.", ReceivedSms.EnumReceivedSmsResult.Negative)]
+        public void ReceivedSmsGetsThePatientAnswersTheArchivedSmsAndTurnsViewed(string forename, string name, string reply, ReceivedSms.EnumReceivedSmsResult result)
         {
             var sent = new MessageSms(3, "Lékař", 7, "111", forename, "Novák", "601123456", "Přijdete zítra?");
             this.persistor.SaveToArchiv(false, sent, "demo", P, Db, A);
             var received = new ReceivedSms();
-            received.FillFromO2("00420601123456", "Ano, přijdu", "ext-1", DateTime.Now.AddMinutes(1), "900", SmsEnviroment.CZ);
+            received.FillFromO2("00420601123456", reply, "ext-1", DateTime.Now.AddMinutes(1), "900", SmsEnviroment.CZ);
             received.FillKeys("demo", P, Db, A);
 
             this.persistor.SaveToDosle(received);
 
             Assert.Equal(name, this.persistor.LoadDataFromDosle(received.SmsId).NamePac);
             Assert.Equal(received.SmsId, this.persistor.LoadDataFromArchiv(sent.SmsId).ReplySmsId);
-            Assert.Equal(ReceivedSms.EnumReceivedSmsResult.Positive, this.persistor.LoadDataFromArchiv(sent.SmsId).ReplySmsResult);
+            Assert.Equal(result, this.persistor.LoadDataFromArchiv(sent.SmsId).ReplySmsResult);
             IFilter[] unread = { new SqlFilter(SytaNorSQL.EnumDosle.viewed.ToString(), OperatorEnum.Equal, (int)EnumVieved.No) };
             Assert.Equal(1, this.persistor.CountReceivedSMS(P, Db, A, unread));
             this.persistor.SaveViewedToDosle(received.SmsId);

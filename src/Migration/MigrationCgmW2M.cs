@@ -355,7 +355,7 @@ namespace SytaNor.Sms.Migration
 
             try
             {
-                string remoteUri = "http://filesrv.example/dentist/MigraceO2/";
+                string remoteUri = "https://filesrv.example/dentist/MigraceO2/";
                 string fileName = "zustatek.csv";
 
                 // The GUID in the file name keeps concurrent or repeated downloads from

@@ -645,7 +645,8 @@ namespace SytaNor.Sms.ReceiveSms
             {
                 foreach (string s in aPOSITIVE)
                 {
-                    if (WordMatchesKeyword(word, s))
+                    // pozdrav "dobry" (den) je jen 1 překlep od "dobre", souhlasem není
+                    if (word != "dobry" && WordMatchesKeyword(word, s))
                         return EnumReceivedSmsResult.Positive;
                 }
             }
